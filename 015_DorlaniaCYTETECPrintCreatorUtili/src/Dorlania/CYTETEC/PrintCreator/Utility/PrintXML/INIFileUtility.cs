@@ -1,4 +1,7 @@
 using Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements;
+using PrintElement = Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintElement;
+using PrintStyleElement = Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElement;
+using ProblemTitleElement = Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemTitleElement;
 using System;
 using System.Runtime.InteropServices;
 using System.Text;
