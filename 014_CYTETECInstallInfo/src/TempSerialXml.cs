@@ -42,7 +42,7 @@ namespace CYTETECInstallInfo
                             string[] wrk = IdAndSerial.Split(',');
                             xw.WriteStartElement("package");
                             xw.WriteAttributeString("Id", wrk[0]);
-                            xw.WriteAttributeString("serial", wrk[1]);
+                            xw.WriteAttributeString("serial_number", wrk[1]);
                             xw.WriteEndElement();
                         }
                     }
