@@ -100,9 +100,8 @@ namespace CYTETECInstallInfo
         /// <summary>一時的に登録するシリアル情報のパスを取得する</summary>
         static private string GetTempXmlPath()
         {
-            // Fixed file name in the user's temp folder. The trailing backslash is trimmed so the
-            // joined path does not get a doubled separator.
-            return string.Format("{0}\\sidandserials.xml", Path.GetTempPath().TrimEnd('\\'));
+            // Fixed file name in the user's temp folder.
+            return Path.Combine(Path.GetTempPath(), "sidandserials.xml");
         }
 
 
