@@ -444,7 +444,7 @@ namespace Dorlania.CYTETEC.Presentation
                     this.Close();
                     // The failure message names the material by the window title. It is shown
                     // against the parent window because this window is already closed.
-                    if (!Open.OpenFile(data, parentWindow, bookSettingData, isReadOnlyMode, checkExtension: true, useOpenByOSFilter: true, title: title))
+                    if (!Open.OpenFile(data, parentWindow, bookSettingData, isReadOnlyMode, isMaterial: true, isDefaultApplication: true, title: title))
                         MessageBoxEx.Show(parentWindow, "指定した" + Title + "を開く事が出来ませんでした。");
                 }
             }

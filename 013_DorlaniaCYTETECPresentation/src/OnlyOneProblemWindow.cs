@@ -654,14 +654,14 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private void buttonSubContents_Click(object sender, RoutedEventArgs e)
         {
-            Common.IO.Open.OpenFile(OneProblemFilePaths.ContentFilePath, this, this.BookSettingData);
+            Common.IO.Open.OpenFile(OneProblemFilePaths.ContentFilePath, this, this.BookSettingData, false);
         }
         /// <summary>
         /// 解説動画リンクボタンのクリックイベントハンドラー
         /// </summary>
         private void buttonExplanationVideo_Click(object sender, RoutedEventArgs e)
         {
-            Common.IO.Open.OpenFile(OneProblemFilePaths.ExplanationVideoFilePath, this, this.BookSettingData);
+            Common.IO.Open.OpenFile(OneProblemFilePaths.ExplanationVideoFilePath, this, this.BookSettingData, false);
         }
         #endregion
 
