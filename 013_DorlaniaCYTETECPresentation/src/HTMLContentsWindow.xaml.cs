@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Navigation;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common.JS;
+using GlobalMethod = Dorlania.CYTETEC.Presentation.Common.JS.GlobalMethod;
 using JSConstMembers = Dorlania.CYTETEC.Presentation.Common.JS.ConstMembers;
 
 namespace Dorlania.CYTETEC.Presentation

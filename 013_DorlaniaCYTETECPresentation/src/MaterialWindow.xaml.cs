@@ -412,7 +412,7 @@ namespace Dorlania.CYTETEC.Presentation
                     }
 
                     var maskContentsWindow = new MaskContentsWindow(buttonSettingData, pageNo, title, coordinates, null, "fit",
-                                                                    title, null, isReadOnlyMode: isReadOnlyMode);
+                                                                    title, null, isReadOnly: isReadOnlyMode);
                     maskContentsWindow.WindowState = WindowState.Maximized;
                     maskContentsWindow.Owner = this.Owner;
                     maskContentsWindow.OpenOwner = this.Owner;

@@ -171,7 +171,7 @@ namespace Dorlania.CYTETEC.Presentation
 			string blindData = this.uCFlashControl.CallFunction("SavePresenObjectData");
 			if (!string.IsNullOrEmpty(blindData))
 			{
-				int cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
+				bool cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
 				Save.DeleteBlindVisibleStatus(objectDataDocument);
 			}
 
@@ -334,7 +334,7 @@ namespace Dorlania.CYTETEC.Presentation
 					}
 					if (!string.IsNullOrEmpty(blindData))
 					{
-						int cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
+						bool cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
 						Save.DeleteBlindVisibleStatus(objectDataDocument);
 					}
 
@@ -553,7 +553,7 @@ namespace Dorlania.CYTETEC.Presentation
 				var blindData = this.uCFlashControl.CallFunction("SavePresenObjectData");
 				if (!string.IsNullOrEmpty(blindData))
 				{
-					int cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
+					bool cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
 				}
 				// The Tag is a string from XAML, or a boxed int after directionChange. ToString
 				// handles both. The current page's objects are stored above, before nowPage
@@ -607,7 +607,7 @@ namespace Dorlania.CYTETEC.Presentation
 				var blindData = this.uCFlashControl.CallFunction("SavePresenObjectData");
 				if (!string.IsNullOrEmpty(blindData))
 				{
-					int cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
+					bool cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
 				}
 
 				// 更新時、選択状態をリセットするために1ページ目に遷移
@@ -819,7 +819,7 @@ namespace Dorlania.CYTETEC.Presentation
 							string blindData = this.uCFlashControl.CallFunction("SavePresenObjectData");
 							if (!string.IsNullOrEmpty(blindData))
 							{
-								int cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
+								bool cnt = Save.PresenObject(this.objectDataDocument, blindData, this.TargetDirectory, this.nowPage);
 							}
 							this.nowPage += addPage;
 							this.loadImage();

@@ -564,7 +564,7 @@ namespace Dorlania.CYTETEC.Presentation
                     this.MenuControl.Japanese += new EventHandler(this.buttonJapanese_Click);
                 }
 
-                if (startMode == ShowMode.Preview) {
+                if (startMode == ConstMembers.StartMode.LinkMode) {
                     this.MenuControl.VisibleControlFromName("stackpanelMenuPanel", System.Windows.Visibility.Visible);
                     this.MenuControl.VisibleControlFromName("stackPanelDraw", System.Windows.Visibility.Collapsed);
                     this.MenuControl.VisibleControlFromName("stackPanelTool", System.Windows.Visibility.Collapsed);

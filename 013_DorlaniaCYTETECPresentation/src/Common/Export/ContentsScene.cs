@@ -67,6 +67,15 @@ namespace Dorlania.CYTETEC.Presentation.Common.Export
 
         #region コンストラクタ
         /// <summary>
+        /// 保存先を持たないContentsSceneクラスのコンストラクタ（キャプチャ画像はまだない）
+        /// </summary>
+        public ContentsScene()
+        {
+            this.imageFileNameList = new List<string>();
+            this.saveImageFormat = System.Drawing.Imaging.ImageFormat.Png;
+        }
+
+        /// <summary>
         /// ContentsSceneクラスのコンストラクタ
         /// </summary>
         /// <param name="SaveRootCapturesFolderPath">キャプチャ保存先のルートパス</param>
