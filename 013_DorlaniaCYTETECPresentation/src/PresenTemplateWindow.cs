@@ -2070,7 +2070,7 @@ namespace Dorlania.CYTETEC.Presentation
         }
         protected virtual bool keyDownActiveCheck(KeyboardHookedEventArgs e)
         {
-            if (e.UpDown == KeyboardUpDown.KeyUp)
+            if (e.UpDown == KeyboardUpDown.Up)
             {
                 return false;
             }
