@@ -296,7 +296,7 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private void directionChange()
         {
-            // The XAML default Tag of buttonPrevious is 0. The Japanese start type makes the left
+            // The XAML default Tag of buttonPrevious is -1. The Japanese start type makes the left
             // button turn forward instead (Tag 1).
             switch (InitializePresentation.StartType)
             {
@@ -312,7 +312,7 @@ namespace Dorlania.CYTETEC.Presentation
                 default:
                     {
                         //右ページ送り
-                        //tag = 0
+                        //tag = -1
                         break;
                     }
             }

@@ -44,7 +44,7 @@ namespace Dorlania.CYTETEC.Common.Object
 		/// Searches depth-first, so a match deep in an early branch is returned before a direct
 		/// child that comes later.
 		/// </summary>
-		public static childItem GetVisualChild<childItem>(DependencyObject obj) where childItem : DependencyObject
+		public static childItem GetVisualChild<childItem>(this DependencyObject obj) where childItem : DependencyObject
 		{
 			for (int i = 0; i < VisualTreeHelper.GetChildrenCount(obj); i++)
 			{
