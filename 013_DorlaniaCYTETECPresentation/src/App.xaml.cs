@@ -4,7 +4,6 @@ using System.Windows;
 using Dorlania.CYTETEC.Common;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation;
-using Dorlania.CYTETEC.Presentation.Common.CmnDataClasses;
 using System.Windows.Threading;
 using System.Runtime.InteropServices;
 using Dorlania.CYTETEC.Common.FlashLoader.Exceptions;
@@ -14,7 +13,6 @@ using Microsoft.Win32;
 using System.Windows.Interop;
 using System.Reflection;
 using System.IO;
-using Dorlania.CYTETEC.MakeMovie;
 
 namespace Dorlania.CYTETEC.Presentation
 {

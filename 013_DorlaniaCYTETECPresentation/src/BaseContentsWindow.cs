@@ -13,20 +13,10 @@ using System.Windows.Shapes;
 using System.Xml;
 using Path = System.IO.Path;
 using Dorlania.CYTETEC.Common;
-using Dorlania.CYTETEC.Common.WPF.Controls;
-using Dorlania.CYTETEC.Common.WPF.DataInformation;
-using Dorlania.CYTETEC.Common.WPF.Flash;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.Book;
 using Dorlania.CYTETEC.Presentation.Common.Xml;
-using Dorlania.CYTETEC.Presentation.Common.Data;
-using Dorlania.CYTETEC.Presentation.Common.WPF;
-using Dorlania.CYTETEC.Presentation.Common.WPF.UI.UserControls;
-using Dorlania.CYTETEC.Presentation.Presen;
-using Dorlania.CYTETEC.Presentation.Presen.Menu;
-using Dorlania.CYTETEC.Presentation.Common.WPF.DataInformation;
-using Dorlania.CYTETEC.Presentation.Common.WPF.Scan;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -105,7 +105,7 @@ namespace Dorlania.CYTETEC.Presentation
             if (null != element)
             {
                 //操作された部分がTreeViewItemかチェック
-                TreeViewItem item = Common.Object.Control.GetVisualParent<TreeViewItem>(element);
+                TreeViewItem item = Dorlania.CYTETEC.Common.Object.Control.GetVisualParent<TreeViewItem>(element);
                 if (null != item)
                 {
                     // A click on the expander only toggles expansion and returns before any

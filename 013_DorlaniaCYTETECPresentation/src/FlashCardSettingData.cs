@@ -3,12 +3,9 @@ using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Interop;
 
-using Dorlania.CYTETEC.Common.DataBase;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Common;
-using Dorlania.CYTETEC.DataManager.Classes;
 using Dorlania.CYTETEC.Common.IO;
-using Dorlania.CYTETEC.Data.Initialize.Par;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -10,14 +10,11 @@ using System.Xml;
 
 using Dorlania.CYTETEC.Presentation.Classes;
 
-using CommonCommand = Dorlania.CYTETEC.Common.Command;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.IO;
 using Dorlania.CYTETEC.Presentation.Common.IO;
 using Dorlania.CYTETEC.Presentation.Common.Link;
-using Dorlania.CYTETEC.Presentation.Common.Management.Window;
 using Dorlania.CYTETEC.Presentation.Common.Object;
-using Dorlania.CYTETEC.Presentation.Common.WindowText;
 using Dorlania.CYTETEC.Presentation.Common.Xml;
 using Dorlania.CYTETEC.Presentation.Common.Export;
 using Dorlania.CYTETEC.Presentation.Common.Tool;
@@ -25,8 +22,6 @@ using CYTETEC_Common = Dorlania.CYTETEC.Common;
 
 using Dorlania.CYTETEC.Common.KeyBoard;
 
-using Dorlania.CYTETEC.Presentation.Common.Management.Window.Class;
-using Dorlania.CYTETEC.Presentation.Common.Control.Class;
 
 namespace Dorlania.CYTETEC.Presentation {
 	/// <summary>

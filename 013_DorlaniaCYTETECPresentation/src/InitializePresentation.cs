@@ -28,6 +28,7 @@ using Ionic.Zip;
 
 using Attribute = Dorlania.CYTETEC.Presentation.Common.Xml.Attribute;
 using Directory = Dorlania.CYTETEC.Presentation.Common.IO.Directory;
+using File = System.IO.File;
 using Version = Dorlania.CYTETEC.Common.Shockwave.Version;
 
 

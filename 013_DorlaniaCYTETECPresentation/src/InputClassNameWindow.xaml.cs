@@ -5,7 +5,6 @@ using System.Xml;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.Class;
-using Dorlania.CYTETEC.Presentation.Common.PSettings;
 using Dorlania.CYTETEC.Common.Xml;
 
 namespace Dorlania.CYTETEC.Presentation

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using SendMessageClass = Dorlania.CYTETEC.Common.SendMessage.SendMessage;
 using ControlClass = Dorlania.CYTETEC.Common.Object.Control;
 using Dorlania.CYTETEC.Presentation.Properties;
 using System.Drawing;
@@ -9,7 +8,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 using Dorlania.CYTETEC.Common.Object;
 using Dorlania.CYTETEC.Common.FlashLoader;
-using Dorlania.CYTETEC.Diagnostics;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -16,12 +16,10 @@ namespace Dorlania.CYTETEC.Presentation
     using Dorlania.CYTETEC.Presentation.Common;
     using Dorlania.CYTETEC.Presentation.Classes;
     using Dorlania.CYTETEC.Presentation.Common.Book;
-    using Dorlania.CYTETEC.Common.Image;
     using Dorlania.CYTETEC.Common.IO;
     using Dorlania.CYTETEC.Common.Xml;
     using Dorlania.CYTETEC.Presentation.Common.Xml;
     using Dorlania.CYTETEC.Common.Object;
-    using Dorlania.CYTETEC.Presentation.Common.Book.Data;
     using Dorlania.CYTETEC.Presentation.Common.Check;
     using Dorlania.CYTETEC.Presentation.Common.Tool;
 

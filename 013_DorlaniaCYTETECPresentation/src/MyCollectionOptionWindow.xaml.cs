@@ -7,7 +7,6 @@ using Dorlania.CYTETEC.Common.IO;
 using Dorlania.CYTETEC.Common.Object;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common.Tool;
-using Dorlania.CYTETEC.Presentation.Data;
 using Dorlania.CYTETEC.Presentation.Common.Xml;
 using System.Xml;
 

@@ -1,10 +1,6 @@
 using Dorlania.CYTETEC.Common;
-using Dorlania.CYTETEC.Common.Collections.SettingFile;
-using Dorlania.CYTETEC.Common.Hotcourse;
 using Dorlania.CYTETEC.Common.IO;
-using Dorlania.CYTETEC.Common.Log;
 using Dorlania.CYTETEC.Common.Object;
-using Dorlania.CYTETEC.Presentation.Arguments;
 using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.Book;
 using System;
@@ -21,10 +17,7 @@ using System.IO;
 using Dorlania.CYTETEC.Presentation.Common.Xml;
 using Dorlania.CYTETEC.Common.Xml;
 using Dorlania.CYTETEC.Presentation.Common.Link;
-using Dorlania.CYTETEC.Common.Http;
-using Dorlania.CYTETEC.Common.Web;
 using Dorlania.CYTETEC.Presentation.Classes;
-using Dorlania.CYTETEC.Presentation.Common.Log;
 
 namespace Dorlania.CYTETEC.Presentation
 {

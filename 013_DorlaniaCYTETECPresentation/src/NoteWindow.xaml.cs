@@ -14,15 +14,9 @@ using System.Windows.Annotations;
 using System.Windows.Media.Animation;
 using Dorlania.CYTETEC.Common;
 using Dorlania.CYTETEC.Common.IO;
-using Dorlania.CYTETEC.Common.Forms;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.FlashLoader.Book;
-using Dorlania.CYTETEC.Common.FlashLoader.CommandBox.Chalk;
-using Dorlania.CYTETEC.Common.FlashLoader.CommandBox.Music;
-using Dorlania.CYTETEC.Common.FlashLoader.CommandBox.Vol;
-using Dorlania.CYTETEC.Common.FlashLoader.Structure;
 
-using Dorlania.CYTETEC.Presentation.Common.Reader;
 using Dorlania.CYTETEC.Presentation.Common.Xml;
 using Dorlania.CYTETEC.Presentation.Common.Tool;
 using Dorlania.CYTETEC.Presentation.Classes;

@@ -13,7 +13,6 @@ using System.Windows.Media.Animation;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.Book;
-using Dorlania.CYTETEC.Presentation.Common.Poster;
 using Dorlania.CYTETEC.Presentation.Common.Link;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using System.ComponentModel;

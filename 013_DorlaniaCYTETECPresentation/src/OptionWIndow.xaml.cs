@@ -1,7 +1,6 @@
 namespace Dorlania.CYTETEC.Presentation
 {
     using Dorlania.CYTETEC.Common;
-    using Dorlania.CYTETEC.Common.Data;
     using Dorlania.CYTETEC.Common.Xml;
     using Dorlania.CYTETEC.Presentation.Classes;
     using System;

@@ -6,7 +6,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Interop;
 using Dorlania.CYTETEC.Presentation;
 using Dorlania.CYTETEC.Presentation.Classes;
-using Dorlania.CYTETEC.Presentation.Classes.ImageAnnotations;
 using System.Windows.Ink;
 
 namespace Dorlania.CYTETEC.Presentation

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.IO;
 
-using Dorlania.CYTETEC.Presentation.PrinT;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Windows;
 using System.Windows.Controls;
-using Dorlania.CYTETEC.Common.Utility;
 using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Classes;
 

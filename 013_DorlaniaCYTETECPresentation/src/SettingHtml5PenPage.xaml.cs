@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Xml;
-using Dorlania.CYTETEC.Presentation.Common.Data;
-using Dorlania.CYTETEC.Presentation.Common.UI.Html5HistoryElement;
 using Dorlania.CYTETEC.Presentation.Classes;
 
 namespace Dorlania.CYTETEC.Presentation

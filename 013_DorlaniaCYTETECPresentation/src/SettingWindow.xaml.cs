@@ -6,11 +6,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 
 using Dorlania.CYTETEC.Common.Xml;
-using Dorlania.CYTETEC.Common.Drawing;
-using Dorlania.CYTETEC.Presentation.Common.Classes;
-using Dorlania.CYTETEC.Presentation.Common.UIElement;
-using Dorlania.CYTETEC.Presentation.Common.Touch;
-using Dorlania.CYTETEC.Presentation.Common.Html;
 using Dorlania.CYTETEC.Presentation.Common.Image;
 
 namespace Dorlania.CYTETEC.Presentation

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Controls;
 using Dorlania.CYTETEC.Common;
-using Dorlania.CYTETEC.Common.DataEntity;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.KeyBoard;
 using Dorlania.CYTETEC.Presentation.Classes;

@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Drawing.Imaging;
-using SprOperator;
-using FLAs;
-using DataInformation;
-using ImageCopier;
 using System.Windows.Threading;
 
 namespace Dorlania.CYTETEC.Presentation

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
 using Dorlania.CYTETEC.Presentation;
-using Dorlania.CYTETEC.Document;
 
 namespace Dorlania.CYTETEC.Presentation
 {

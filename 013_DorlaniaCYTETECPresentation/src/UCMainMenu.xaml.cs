@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ImageCopier.Component;
 using System.Windows.Controls.Primitives;
-using DataInformation.BookData;
 using Microsoft.Win32;
 
 

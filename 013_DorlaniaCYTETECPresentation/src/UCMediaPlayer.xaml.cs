@@ -9,7 +9,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using Dorlania.CYTETEC.Presentation.Classes;
-using Dorlania.CYTETEC.Presentation.Models;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -1,13 +1,10 @@
 using System.IO;
-using SprOperator;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Xml;
-using Dorlania.FlashLoader;
-using Dorlania.CYTETEC.CommonDataAccess;
 
 namespace Dorlania.CYTETEC.Presentation
 {

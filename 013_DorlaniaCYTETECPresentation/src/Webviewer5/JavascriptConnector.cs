@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Dorlania.CYTETEC.Ipc;
-using Dorlania.CYTETEC.Presentation.Pages;
 
 namespace Dorlania.CYTETEC.Presentation.Webviewer5
 {

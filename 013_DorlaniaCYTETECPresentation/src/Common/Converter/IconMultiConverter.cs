@@ -15,7 +15,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
         /// files load as themselves, other files get their shell type icon, http gets the html
         /// icon, and anything that fails falls back to noImage or null.
         /// </summary>
-        public Object Convert(Object[] values, Type targetType, Object parameter, CultureInfo culture)
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
             string kind = values[0].ToString();
             string filePath = "";
@@ -125,7 +125,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
         }
 
 
-        public Object[] ConvertBack(Object value, Type[] targetTypes, Object parameter, CultureInfo culture)
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
             string[] array = value.ToString().Split(',');
             return array;

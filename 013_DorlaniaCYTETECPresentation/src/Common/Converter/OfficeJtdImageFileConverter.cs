@@ -8,6 +8,7 @@ using System.Windows.Xps.Packaging;
 using Dorlania.CYTETEC.Presentation.Common.IO;
 using Dorlania.CYTETEC.Presentation.Common.Object;
 using Directory = Dorlania.CYTETEC.Presentation.Common.IO.Directory;
+using File = System.IO.File;
 
 namespace Dorlania.CYTETEC.Presentation.Common.Converter
 {

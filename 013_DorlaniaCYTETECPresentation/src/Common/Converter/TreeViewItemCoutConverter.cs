@@ -14,7 +14,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
         /// three direct "item" children. Returns an empty string when there are none or the input
         /// does not fit. values[1] must be the TreeViewItem.
         /// </summary>
-        public Object Convert(Object[] values, Type targetType, Object parameter, CultureInfo culture)
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
 		{
 			string itemString = "";
 			TreeViewItem treeItem = values[1] as TreeViewItem;
@@ -44,7 +44,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
 			return itemString;
 		}
 
-        public Object[] ConvertBack(Object value, Type[] targetTypes, Object parameter, CultureInfo culture)
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
 		{
 			string[] array = value.ToString().Split(',');
 			return array;

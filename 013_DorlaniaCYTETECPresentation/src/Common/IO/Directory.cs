@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Dorlania.CYTETEC.Presentation.Common.Check;
 using Dorlania.CYTETEC.Presentation.Classes;
-using Dorlania.CYTETEC.Presentation.Defines;
 
 
 namespace Dorlania.CYTETEC.Presentation.Common.IO
@@ -82,7 +81,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 
 					if (delFlag) {
 						try {
-							File.Delete(f);
+							System.IO.File.Delete(f);
 						}
 						catch {
 						}
@@ -659,7 +658,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 
 			// フォルダの存在チェック
 			if (bExistCheck) {
-				if (!System.IO.Directory.Exists(MainDirectoryPath) || (!File.Exists(ObjectPath) && !System.IO.Directory.Exists(ObjectPath))) {
+				if (!System.IO.Directory.Exists(MainDirectoryPath) || (!System.IO.File.Exists(ObjectPath) && !System.IO.Directory.Exists(ObjectPath))) {
 					return bRetFlag;
 				}
 			}
@@ -672,7 +671,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 
 				//チェック対象のパスがファイルだったらディレクトリだけのパスにする
 				//対象がファイル→対象がディレクトリだった場合は同一のパスになり、エラーになられた場合を防ぐため
-				if (File.Exists(compairObjectStr)) {
+				if (System.IO.File.Exists(compairObjectStr)) {
 					compairObjectStr = Path.GetDirectoryName(compairObjectStr);
 				}
 

@@ -91,7 +91,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 
 			// A missing file fails here before any viewer or external launch is tried, so later
 			// branches can assume the path exists.
-			if (!File.Exists(path))
+			if (!System.IO.File.Exists(path))
 			{
 				return false;
 			}
@@ -1455,7 +1455,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
             {
                 // Without a configured StggPath that exists, the file opens with its association
                 // instead.
-                if (string.IsNullOrEmpty(bookSettingData.StggPath) || !File.Exists(bookSettingData.StggPath))
+                if (string.IsNullOrEmpty(bookSettingData.StggPath) || !System.IO.File.Exists(bookSettingData.StggPath))
                 {
                     var srtinfo = new ProcessStartInfo()
                     {
@@ -1466,7 +1466,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 
                     return true;
                 }
-                else if (!File.Exists(targetFilePath))
+                else if (!System.IO.File.Exists(targetFilePath))
                 {
                     throw new FileNotFoundException();
                 }
@@ -2273,19 +2273,19 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
             // For example, "C:\c\a.swf" gives "C:\c\a_swf.jpg". A bare filename has an empty
             // directory, which yields "\a_swf.jpg".
             var _file_path = dir + @"\" + nameNoExt + "_swf.jpg";
-            if (File.Exists(_file_path))
+            if (System.IO.File.Exists(_file_path))
             {
                 return _file_path;
             }
 
             _file_path = dir + @"\" + nameNoExt + "_swf.png";
-            if (File.Exists(_file_path))
+            if (System.IO.File.Exists(_file_path))
             {
                 return _file_path;
             }
 
             _file_path = dir + @"\" + nameNoExt + "_swf.stpg";
-            if (File.Exists(_file_path))
+            if (System.IO.File.Exists(_file_path))
             {
                 return _file_path;
             }

@@ -4,6 +4,7 @@ using System.IO;
 
 using Dorlania.CYTETEC.Presentation.Common.Book;
 using Dorlania.CYTETEC.Presentation.Common.IO;
+using File = System.IO.File;
     
 namespace Dorlania.CYTETEC.Presentation.Common.Xml {
     /// <summary>
