@@ -482,11 +482,12 @@ namespace Dorlania.CYTETEC.Presentation
         public enum StartMode
         {
             /// <summary>
-            /// No explicit values, so LinkMode is 0 and PresentationMode is 1. Inserting a member
-            /// renumbers later ones.
+            /// No explicit values, so LinkMode is 0, PresentationMode is 1 and LinkAndPaintMode is 2.
+            /// Inserting a member renumbers later ones.
             /// </summary>
             LinkMode,         
-            PresentationMode
+            PresentationMode,
+            LinkAndPaintMode
         };
 
         /// <summary>
@@ -496,13 +497,14 @@ namespace Dorlania.CYTETEC.Presentation
         public enum StartType
         {
             /// <summary>
-            /// Implicit values 0 to 3 in this order. New members belong at the end so existing
+            /// Implicit values 0 to 4 in this order. New members belong at the end so existing
             /// numbers stay the same.
             /// </summary>
             MathAndScience,
             English,
             Japanese,
-            Social
+            Social,
+            None
         };
 
         /// <summary>

@@ -332,7 +332,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book
             }
             #endregion
             //リンクリストデータパス
-            if (InitializePresentation.StartMode == ConstMembers.StartMode.Link)
+            if (InitializePresentation.StartMode == ConstMembers.StartMode.LinkMode)
             {
                 // In link mode the link folder is built without an existence check so it can be
                 // created; declining to create it exits the whole process.
