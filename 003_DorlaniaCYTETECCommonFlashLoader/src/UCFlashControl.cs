@@ -704,7 +704,7 @@ namespace Dorlania.CYTETEC.Common.FlashLoader
         /// The sender here is the control itself, while calls from the SWF pass the proxy's sender.
         /// A handler must be subscribed.
         /// </summary>
-        public void SendFlashEvent(string functionName, object[] arguments)
+        public void SendFlashEvent(string functionName, params object[] arguments)
         {
             FlashEventArgs args = new FlashEventArgs { FunctionName = functionName, Arguments = arguments };
             FlashEvent.Invoke(this, args);

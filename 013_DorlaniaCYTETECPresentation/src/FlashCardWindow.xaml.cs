@@ -630,7 +630,7 @@ namespace Dorlania.CYTETEC.Presentation
             var temp_file = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, InitializePresentation.TempWrokPath, "FlashCard.swf");
 
             // CardType(swfファイルのパス、認証コード不要)
-            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.Card, temp_file))
+            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.FlashCard, temp_file))
             {
                 // If extraction fails the Flash events are never hooked, so fontsLoadComplete
                 // never runs and the media player and timers stay unset.

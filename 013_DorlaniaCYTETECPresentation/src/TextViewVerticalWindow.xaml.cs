@@ -214,7 +214,7 @@ namespace Dorlania.CYTETEC.Presentation
             string exportPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, InitializePresentation.TempWrokPath, "TextViewVertical.swf");
 
             // きらら支援ビューアの抽出
-            bool isSuccess = this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.ComponentTextView, exportPath);
+            bool isSuccess = this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextViewVertical, exportPath);
             if (isSuccess == false)
             {
                 isError = true;

@@ -162,7 +162,7 @@ namespace Dorlania.CYTETEC.Presentation
             // GetTempPath value above is overwritten.
             swfPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, InitializePresentation.TempWrokPath, "TextView.swf");
 
-            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextView, swfPath)) {
+            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextViewNormal, swfPath)) {
                 this.isError = true;
                 return;
             }
