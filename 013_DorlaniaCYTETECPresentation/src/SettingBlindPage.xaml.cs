@@ -8,6 +8,7 @@ using Dorlania.CYTETEC.Common;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Presentation.Common.JS;
 using Dorlania.CYTETEC.Presentation.Classes;
+using GlobalMethod = Dorlania.CYTETEC.Presentation.Common.JS.GlobalMethod;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -1,6 +1,7 @@
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Dorlania.CYTETEC.Presentation.Common.JS;
+using GlobalMethod = Dorlania.CYTETEC.Presentation.Common.JS.GlobalMethod;
 using System;
 using System.Windows;
 using System.Windows.Controls;

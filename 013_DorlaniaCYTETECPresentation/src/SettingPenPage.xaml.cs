@@ -3,6 +3,7 @@ using Dorlania.CYTETEC.Common.FlashLoader;
 using System.Windows.Controls;
 using Dorlania.CYTETEC.Presentation.Common.JS;
 using Dorlania.CYTETEC.Presentation.Classes;
+using GlobalMethod = Dorlania.CYTETEC.Presentation.Common.JS.GlobalMethod;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -9,6 +9,8 @@ using Dorlania.CYTETEC.Presentation.Common.JS;
 using Dorlania.CYTETEC.Presentation.Common.Tool;
 using Dorlania.CYTETEC.Common.IO;
 using Dorlania.CYTETEC.Common.FlashLoader;
+using GlobalMethod = Dorlania.CYTETEC.Presentation.Common.JS.GlobalMethod;
+using Run = System.Windows.Documents.Run;
 
 namespace Dorlania.CYTETEC.Presentation
 {

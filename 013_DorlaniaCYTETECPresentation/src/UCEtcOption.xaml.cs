@@ -35,8 +35,8 @@ namespace Dorlania.CYTETEC.Presentation
             IsGPURendering = InitializePresentation.IsGPURendering;
 
             // The bottom slide menu option is collapsed in the markup and shown only when the
-            // presentation starts in Teacher mode.
-            if (InitializePresentation.StartType == Presentation.PresentationStartType.Teacher)
+            // presentation starts in presentation mode, not from a link.
+            if (InitializePresentation.StartMode == ConstMembers.StartMode.PresentationMode)
             {
                 this.checkBoxBottomSlideMenuOpen.Visibility = Visibility.Visible;
             }
