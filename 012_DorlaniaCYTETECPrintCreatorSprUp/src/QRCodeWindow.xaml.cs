@@ -127,14 +127,14 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             {
                 MessageBox.Show(this,
                     "QR コードの保存に失敗しました。",
-                    Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Warning);
+                    Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Warning);
 
                 return;
             }
 
             MessageBox.Show(this,
                 "QR コードの保存が完了しました。",
-                Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Information);
+                Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, Resources.APPLICATION_NAME);
+                MessageBox.Show(this, ex.Message, Properties.Resources.APPLICATION_NAME);
             }
         }
 

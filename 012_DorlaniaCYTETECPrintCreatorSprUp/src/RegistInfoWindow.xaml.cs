@@ -67,7 +67,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             {
                 // Any launch error is shown as a plain message, so a failed link never crashes the
                 // dialog.
-                MessageBox.Show(this, ex.Message, Resources.APPLICATION_NAME);
+                MessageBox.Show(this, ex.Message, Properties.Resources.APPLICATION_NAME);
             }
         }
     }

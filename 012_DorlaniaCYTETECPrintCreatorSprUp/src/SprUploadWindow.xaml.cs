@@ -151,12 +151,12 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
 
             if (!string.IsNullOrEmpty(validationMessage))
             {
-                MessageBox.Show(this, "入力内容を確認してください。\n\n" + validationMessage, Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Warning);
+                MessageBox.Show(this, "入力内容を確認してください。\n\n" + validationMessage, Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
 
             // 登録確認
-            if (MessageBox.Show(this, getConfirmMessage(), Resources.APPLICATION_NAME, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+            if (MessageBox.Show(this, getConfirmMessage(), Properties.Resources.APPLICATION_NAME, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
             {
                 return;
             }
@@ -681,7 +681,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, Resources.APPLICATION_NAME);
+                MessageBox.Show(this, ex.Message, Properties.Resources.APPLICATION_NAME);
             }
         }
 
@@ -705,7 +705,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, Resources.APPLICATION_NAME);
+                MessageBox.Show(this, ex.Message, Properties.Resources.APPLICATION_NAME);
             }
         }
 

@@ -198,25 +198,25 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             string message = null;
 
             message = validateFileName();
-            if (!string.IsNullOrEmpty(message))
+            if (!validationHandler.SetRule(nameof(FileName), message))
             {
                 messages.Add(message);
             }
 
             message = validateLayoutVariety();
-            if (!string.IsNullOrEmpty(message))
+            if (!validationHandler.SetRule(nameof(LayoutVariety), message))
             {
                 messages.Add(message);
             }
 
             message = validateAnswerOptions();
-            if (!string.IsNullOrEmpty(message))
+            if (!validationHandler.SetRule(nameof(AnswerOptions), message))
             {
                 messages.Add(message);
             }
 
             message = validateComment();
-            if (!string.IsNullOrEmpty(message))
+            if (!validationHandler.SetRule(nameof(Comment), message))
             {
                 messages.Add(message);
             }
