@@ -119,7 +119,7 @@ namespace Cytetec.Tests.SprUploader
         [Fact]
         public void NoServer_GivesTheConnectionMessage()
         {
-            listener.Close();
+            listener.Stop();
 
             var checker = new ServiceStatusChecker(true, false);
 
