@@ -10,6 +10,8 @@ using Dorlania.CYTETEC.Presentation.Common.IO;
 using System.Windows.Forms;
 using Dorlania.CYTETEC.Common.KeyBoard;
 using Dorlania.CYTETEC.Presentation.Classes;
+using File = System.IO.File;
+using Book = Dorlania.CYTETEC.Common.FlashLoader.Book;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -15,6 +15,7 @@ using Dorlania.CYTETEC.Presentation.Common.IO;
 using Dorlania.CYTETEC.Common.Object;
 using Dorlania.CYTETEC.Presentation.Classes;
 using Path = Dorlania.CYTETEC.Common.IO.Path;
+using File = System.IO.File;
 
 namespace Dorlania.CYTETEC.Presentation
 {

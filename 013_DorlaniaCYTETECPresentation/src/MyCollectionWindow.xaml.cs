@@ -18,6 +18,7 @@ using Dorlania.CYTETEC.Presentation.Common.Xml;
 using Dorlania.CYTETEC.Common.Xml;
 using Dorlania.CYTETEC.Presentation.Common.Link;
 using Dorlania.CYTETEC.Presentation.Classes;
+using Directory = System.IO.Directory;
 
 namespace Dorlania.CYTETEC.Presentation
 {

@@ -1915,7 +1915,7 @@ namespace Dorlania.CYTETEC.Presentation
                 {
                     // HTML windows reset their drawing cursor through script instead of Flash
                     // calls.
-                    GlobalMethod.InvokeScript(WebBrowserControl, "dorlania.draw.ChangeCursorMode");
+                    Common.JS.GlobalMethod.InvokeScript(WebBrowserControl, "dorlania.draw.ChangeCursorMode");
                 }
 
             }

@@ -9,6 +9,7 @@ using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.IO;
 using Dorlania.CYTETEC.Presentation.XSLT;
 using Path = System.IO.Path;
+using File = System.IO.File;
 using System.Windows;
 using System.Xml;
 using System.Xml.Xsl;

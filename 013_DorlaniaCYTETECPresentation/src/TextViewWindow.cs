@@ -15,6 +15,7 @@ using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.XSLT;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.KeyBoard;
+using File = System.IO.File;
 
 namespace Dorlania.CYTETEC.Presentation
 {

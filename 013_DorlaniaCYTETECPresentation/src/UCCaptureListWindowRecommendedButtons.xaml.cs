@@ -13,6 +13,7 @@ using System.Windows.Threading;
 using Dorlania.CYTETEC.Common;
 using Dorlania.CYTETEC.Common.IO;
 using Dorlania.CYTETEC.Presentation.Classes;
+using Directory = System.IO.Directory;
 
 namespace Dorlania.CYTETEC.Presentation
 {
