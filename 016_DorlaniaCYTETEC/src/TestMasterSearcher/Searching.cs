@@ -9,6 +9,12 @@ using System.Threading;
 
 namespace Dorlania.CYTETEC.TestMasterSearcher
 {
+	// 探索スレッドから画面を更新するときのデリゲート
+	public delegate void labelPathChangeDelegate(string path);
+	public delegate void progressBarCommonDelegate(int value);
+	public delegate void changeProgressBarDelegate();
+	public delegate void formClosingDelegate();
+
 	/// <summary>
 	/// Searching の概要の説明です。
 	/// </summary>
