@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Controls;
 using Dorlania.CYTETEC.Common;
-using Dorlania.CYTETEC.Common.DataEntity;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.KeyBoard;
 using Dorlania.CYTETEC.Presentation.Classes;
@@ -10,6 +9,7 @@ using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.Common.IO;
 using Dorlania.CYTETEC.Presentation.XSLT;
 using Path = System.IO.Path;
+using File = System.IO.File;
 using System.Windows;
 using System.Xml;
 using System.Xml.Xsl;
@@ -214,7 +214,7 @@ namespace Dorlania.CYTETEC.Presentation
             string exportPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, InitializePresentation.TempWrokPath, "TextViewVertical.swf");
 
             // きらら支援ビューアの抽出
-            bool isSuccess = this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.ComponentTextView, exportPath);
+            bool isSuccess = this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextViewVertical, exportPath);
             if (isSuccess == false)
             {
                 isError = true;

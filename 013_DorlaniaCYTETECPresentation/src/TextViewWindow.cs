@@ -15,6 +15,7 @@ using Dorlania.CYTETEC.Presentation.Common;
 using Dorlania.CYTETEC.Presentation.XSLT;
 using Dorlania.CYTETEC.Common.FlashLoader;
 using Dorlania.CYTETEC.Common.KeyBoard;
+using File = System.IO.File;
 
 namespace Dorlania.CYTETEC.Presentation
 {
@@ -162,7 +163,7 @@ namespace Dorlania.CYTETEC.Presentation
             // GetTempPath value above is overwritten.
             swfPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, InitializePresentation.TempWrokPath, "TextView.swf");
 
-            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextView, swfPath)) {
+            if (!this.uCFlashControl.ExtractView(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.ViewType.TextViewNormal, swfPath)) {
                 this.isError = true;
                 return;
             }

@@ -42,7 +42,7 @@ namespace CYTETECInstallInfo
                             string[] wrk = IdAndSerial.Split(',');
                             xw.WriteStartElement("package");
                             xw.WriteAttributeString("Id", wrk[0]);
-                            xw.WriteAttributeString("serial", wrk[1]);
+                            xw.WriteAttributeString("serial_number", wrk[1]);
                             xw.WriteEndElement();
                         }
                     }
@@ -100,9 +100,8 @@ namespace CYTETECInstallInfo
         /// <summary>一時的に登録するシリアル情報のパスを取得する</summary>
         static private string GetTempXmlPath()
         {
-            // Fixed file name in the user's temp folder. The trailing backslash is trimmed so the
-            // joined path does not get a doubled separator.
-            return string.Format("{0}\\sidandserials.xml", Path.GetTempPath().TrimEnd('\\'));
+            // Fixed file name in the user's temp folder.
+            return Path.Combine(Path.GetTempPath(), "sidandserials.xml");
         }
 
 
