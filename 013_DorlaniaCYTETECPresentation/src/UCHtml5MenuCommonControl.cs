@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Dorlania.CYTETEC.Presentation.Common.Export;
 using Dorlania.CYTETEC.Presentation.Common.Object;
 using Html5ModeList = Dorlania.CYTETEC.Common.Html5.ConstMembers.Html5ModeList;
 
@@ -108,13 +109,8 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return;
             }
-            string recommendPath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(contentViewWindow.Html5FilePath), Html5ModeList.RecommendFolderName);
-            var captureListWindow = new CaptureListWindow(contentViewWindow.bookSettingData.SaveCapturesDirectoryPath, recommendPath, contentViewWindow.CanvasViewWindow, isRecommendOpen);
-            // キャプチャのフォルダがない場合はコンストラクタ内で閉じている
-            if (captureListWindow.ImageList != null)
-            {
-                captureListWindow.Show();
-            }
+            var contentsScene = new ContentsScene(contentViewWindow.bookSettingData.SaveCapturesDirectoryPath, contentViewWindow.Html5FilePath);
+            contentsScene.ShowCaptureList(contentViewWindow.CanvasViewWindow, isRecommendOpen);
         }
 
         #region ボタンイベント
