@@ -374,6 +374,7 @@ namespace Dorlania.CYTETEC.Presentation
                         Common.Xml.Save.ReloadLinkBlindStatus(this.pageLinkDocument);
                         break;
                     case "OpenContentData":
+                    case "OpenAddContentData":
                         // 紙面から開くコンテンツ（種類、コンテンツフォルダからのパス）
                         new LinkOperation(this.BookSettingData, "", e.Arguments[1].ToString(), e.Arguments[0].ToString(), false, this, "", "").OpenLink(this.IsContentReadMode);
                         break;
