@@ -108,23 +108,6 @@ namespace Dorlania.CYTETEC.Presentation
             this.refreshClassList(selectDirectory);
         }
 
-        /// <summary>
-        /// 開いているクラスのフォルダは削除・リセットしない
-        /// </summary>
-        private bool isOpenedClass(XmlElement element)
-        {
-            if (this.bookSettingData == null || string.IsNullOrEmpty(this.bookSettingData.SelectClassDirectoryName))
-            {
-                return false;
-            }
-            if (element.GetAttribute("directory") != this.bookSettingData.SelectClassDirectoryName)
-            {
-                return false;
-            }
-            MessageBoxEx.Show(Window.GetWindow(this), "現在開いているクラスは削除・リセットできません。", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.Cancel);
-            return true;
-        }
-
         private void listBoxClass_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             this.changeButtonState();
@@ -163,7 +146,7 @@ namespace Dorlania.CYTETEC.Presentation
         private void buttonDelete_Click(object sender, RoutedEventArgs e)
         {
             XmlElement element = this.getSelectedClass();
-            if (element == null || this.isOpenedClass(element))
+            if (element == null)
             {
                 return;
             }
@@ -178,7 +161,7 @@ namespace Dorlania.CYTETEC.Presentation
         private void buttonReset_Click(object sender, RoutedEventArgs e)
         {
             XmlElement element = this.getSelectedClass();
-            if (element == null || this.isOpenedClass(element))
+            if (element == null)
             {
                 return;
             }
