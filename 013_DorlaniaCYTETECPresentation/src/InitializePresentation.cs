@@ -150,6 +150,11 @@ namespace Dorlania.CYTETEC.Presentation
 		}
 
 		/// <summary>
+		/// 2014年度ビート形式のデータかどうかを取得します。
+		/// </summary>
+		public static bool BeatWeight { get; private set; }
+
+		/// <summary>
 		/// ペンの設定情報を取得または設定します。
 		/// </summary>
 		public static XmlDocument PenSettings

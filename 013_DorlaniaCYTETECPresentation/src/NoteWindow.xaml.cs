@@ -659,10 +659,10 @@ namespace Dorlania.CYTETEC.Presentation
          }
          string blankFile;
          //2014年度ビート形式ではないとき
-         if (!System.IO.Directory.Exists(Path.CombinePath(false, BookSettingData.DataDirectoryPath, "blank")))
+         if (!InitializePresentation.BeatWeight)
          {
-             // Both pages of the spread load the same blank base file; in the 2014 Beat layout it
-             // sits inside a "blank" folder.
+             // Both pages of the spread load the same blank base file; the directory layout
+             // depends on the BeatWeight format flag.
              blankFile = Path.CombinePath(true, BookSettingData.DataDirectoryPath, "blank");
          }
          else
