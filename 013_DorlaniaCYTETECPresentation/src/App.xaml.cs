@@ -63,7 +63,7 @@ namespace Dorlania.CYTETEC.Presentation
                                    @"FlashLoader.dll",                                    
                                    @"ImageCopier.dll",
                                    @"SprOperator.dll",
-                                   @"Ionic.Zip.dll",
+                                   @"DotNetZip.dll",
                                    @"DataInformation.dll",
                                    @"JudgeInfoLib.dll",
                                    "CYTETECInstallInfo.dll"

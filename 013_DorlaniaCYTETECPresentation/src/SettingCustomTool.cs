@@ -1,7 +1,7 @@
 namespace Dorlania.CYTETEC.Presentation
 {
     /// <summary>
-    /// WEBグランセのカスタムツール(BookSettingData.Toolsの要素)
+    /// カスタムツール(BookSettingData.Toolsの要素)
     /// </summary>
     public class SettingCustomTool
     {
