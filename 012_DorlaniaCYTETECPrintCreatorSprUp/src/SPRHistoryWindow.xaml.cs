@@ -638,7 +638,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
             if (listView.Items == null || listView.Items.IsEmpty) return null;
             var row = getDataGridRow(rowIndex);
             if (row == null) return null;
-            var presenter = GlobalMethod.GetVisualChild<DataGridCellsPresenter>(row);
+            var presenter = Dorlania.CYTETEC.Common.Object.Control.GetVisualChild<DataGridCellsPresenter>(row);
             // Container lookup returns null for cells not yet realized under virtualization, so
             // layout is forced and the cell scrolled in before trying again.
             var cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(columnIndex);
