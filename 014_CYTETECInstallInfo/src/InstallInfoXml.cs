@@ -76,11 +76,11 @@ namespace CYTETECInstallInfo
         {
             XmlDocument oldDoc = loadXml(OldXmlPath);
             XmlDocument newDoc = loadXml(NewXmlPath);
+            List<XmlElement> oldPackages = oldDoc.GetElementsByTagName("package").Cast<XmlElement>().ToList();
             bool saveChanges = false;
             foreach (XmlElement newPackage in newDoc.GetElementsByTagName("package"))
             {
-                XmlElement oldPackage = oldDoc.GetElementsByTagName("package").Cast<XmlElement>()
-                    .FirstOrDefault(p => p.GetAttribute("Id") == newPackage.GetAttribute("Id"));
+                XmlElement oldPackage = oldPackages.FirstOrDefault(p => p.GetAttribute("Id") == newPackage.GetAttribute("Id"));
                 if (oldPackage == null)
                 {
                     continue;
