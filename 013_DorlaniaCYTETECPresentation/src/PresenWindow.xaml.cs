@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Xml;
 using Dorlania.CYTETEC.Common.FlashLoader;
@@ -824,22 +823,7 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 this.borderMenu.Style = menuStyle;
             }
-            this.setImplicitStyle(typeof(Button), "ReadOnlyButtonStyle");
-            this.setImplicitStyle(typeof(ToggleButton), "ReadOnlyToggleButtonStyle");
-            this.setImplicitStyle(typeof(RepeatButton), "ReadOnlyRepeatButtonStyle");
-        }
-
-        private void setImplicitStyle(Type targetType, string styleKey)
-        {
-            var style = this.TryFindResource(styleKey) as Style;
-            if (style != null)
-            {
-                if (this.Resources.Contains(targetType))
-                {
-                    this.Resources.Remove(targetType);
-                }
-                this.Resources.Add(targetType, style);
-            }
+            UCMenuControl.SetReadOnlyStyles(this, true);
         }
         #endregion
     }

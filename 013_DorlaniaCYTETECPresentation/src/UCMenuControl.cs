@@ -250,23 +250,31 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         public void ReadOnlyMode(bool isReadOnly = true)
         {
-            this.setReadOnlyStyle(typeof(Button), "ReadOnlyButtonStyle", isReadOnly);
-            this.setReadOnlyStyle(typeof(ToggleButton), "ReadOnlyToggleButtonStyle", isReadOnly);
-            this.setReadOnlyStyle(typeof(RepeatButton), "ReadOnlyRepeatButtonStyle", isReadOnly);
+            SetReadOnlyStyles(this, isReadOnly);
         }
 
-        private void setReadOnlyStyle(Type targetType, string styleKey, bool isReadOnly)
+        /// <summary>
+        /// 指定した要素の中のボタンを読込専用のスタイルにします（falseの場合は元に戻します）。
+        /// </summary>
+        internal static void SetReadOnlyStyles(FrameworkElement element, bool isReadOnly)
         {
-            if (this.Resources.Contains(targetType))
+            setReadOnlyStyle(element, typeof(Button), "ReadOnlyButtonStyle", isReadOnly);
+            setReadOnlyStyle(element, typeof(ToggleButton), "ReadOnlyToggleButtonStyle", isReadOnly);
+            setReadOnlyStyle(element, typeof(RepeatButton), "ReadOnlyRepeatButtonStyle", isReadOnly);
+        }
+
+        private static void setReadOnlyStyle(FrameworkElement element, Type targetType, string styleKey, bool isReadOnly)
+        {
+            if (element.Resources.Contains(targetType))
             {
-                this.Resources.Remove(targetType);
+                element.Resources.Remove(targetType);
             }
             if (isReadOnly)
             {
-                var style = this.TryFindResource(styleKey) as Style;
+                var style = element.TryFindResource(styleKey) as Style;
                 if (style != null)
                 {
-                    this.Resources.Add(targetType, style);
+                    element.Resources.Add(targetType, style);
                 }
             }
         }
