@@ -183,12 +183,7 @@ namespace Dorlania.CYTETEC.Presentation
         /// <returns>表示できた場合はtrue</returns>
         public bool MovePage(int pageNo)
         {
-            int spreadNo = PaperPage.GetSpreadNo(this.BookSettingData.FileListDocument, pageNo);
-            if (spreadNo < 1)
-            {
-                return false;
-            }
-            return this.loadSpread(spreadNo);
+            return this.loadSpread(PaperPage.GetSpreadNo(this.BookSettingData.FileListDocument, pageNo));
         }
 
         /// <summary>
@@ -479,13 +474,13 @@ namespace Dorlania.CYTETEC.Presentation
                 switch (e.Key)
                 {
                     case Key.F5:
-                        if (this.ChangeMenuPanelLeft != null && this.ChangeMenuPanelLeft.buttonPrevious.IsEnabled)
+                        if (this.ChangeMenuPanelLeft != null)
                         {
                             this.MovePage_Click(this.ChangeMenuPanelLeft.buttonPrevious, null);
                         }
                         break;
                     case Key.F6:
-                        if (this.ChangeMenuPanelRight != null && this.ChangeMenuPanelRight.buttonNext.IsEnabled)
+                        if (this.ChangeMenuPanelRight != null)
                         {
                             this.MovePage_Click(this.ChangeMenuPanelRight.buttonNext, null);
                         }
