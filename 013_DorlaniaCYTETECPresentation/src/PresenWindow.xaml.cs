@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Xml;
 using Dorlania.CYTETEC.Common.FlashLoader;
@@ -184,12 +183,7 @@ namespace Dorlania.CYTETEC.Presentation
         /// <returns>表示できた場合はtrue</returns>
         public bool MovePage(int pageNo)
         {
-            int spreadNo = PaperPage.GetSpreadNo(this.BookSettingData.FileListDocument, pageNo);
-            if (spreadNo < 1)
-            {
-                return false;
-            }
-            return this.loadSpread(spreadNo);
+            return this.loadSpread(PaperPage.GetSpreadNo(this.BookSettingData.FileListDocument, pageNo));
         }
 
         /// <summary>
@@ -480,13 +474,13 @@ namespace Dorlania.CYTETEC.Presentation
                 switch (e.Key)
                 {
                     case Key.F5:
-                        if (this.ChangeMenuPanelLeft != null && this.ChangeMenuPanelLeft.buttonPrevious.IsEnabled)
+                        if (this.ChangeMenuPanelLeft != null)
                         {
                             this.MovePage_Click(this.ChangeMenuPanelLeft.buttonPrevious, null);
                         }
                         break;
                     case Key.F6:
-                        if (this.ChangeMenuPanelRight != null && this.ChangeMenuPanelRight.buttonNext.IsEnabled)
+                        if (this.ChangeMenuPanelRight != null)
                         {
                             this.MovePage_Click(this.ChangeMenuPanelRight.buttonNext, null);
                         }
@@ -824,22 +818,7 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 this.borderMenu.Style = menuStyle;
             }
-            this.setImplicitStyle(typeof(Button), "ReadOnlyButtonStyle");
-            this.setImplicitStyle(typeof(ToggleButton), "ReadOnlyToggleButtonStyle");
-            this.setImplicitStyle(typeof(RepeatButton), "ReadOnlyRepeatButtonStyle");
-        }
-
-        private void setImplicitStyle(Type targetType, string styleKey)
-        {
-            var style = this.TryFindResource(styleKey) as Style;
-            if (style != null)
-            {
-                if (this.Resources.Contains(targetType))
-                {
-                    this.Resources.Remove(targetType);
-                }
-                this.Resources.Add(targetType, style);
-            }
+            UCMenuControl.SetReadOnlyStyles(this, true);
         }
         #endregion
     }
