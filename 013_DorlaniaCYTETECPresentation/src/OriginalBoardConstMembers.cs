@@ -28,25 +28,16 @@ namespace Dorlania.CYTETEC.Presentation
         public const string FilterSaveSobsData = "オリジナル板書ファイル(*.sobs)|*.sobs";
         public const string SaveFileDialogTitle = "保存するファイル名を入力してください";
 
-        // フォルダ・ファイル名
-        public const string FolderDocument = "Document";
-        public const string ObjectDataXmlFileName = "ObjectData.xml";
-
         /// <summary>
         /// 一太郎がインストールされているかを調べるProgID（OfficeJtdImageFileConverterが起動するもの）
         /// </summary>
         public const string JtdCheckKind = "JXW.Application";
 
         // 拡張子
-        public const string ExtSobsFile = ".sobs";
-        public const string ExtPbnsFile = ".pbns";
         public const string ExtJpgFile = ".jpg";
         public const string ExtJpegFile = ".jpeg";
         public const string ExtGifFile = ".gif";
-        public const string ExtPngFile = ".png";
-        public const string ExtStpgFile = ".stpg";
         public const string ExtBmpFile = ".bmp";
-        public const string ExtDocFile = ".doc";
         public const string ExtDocxFile = ".docx";
         public const string ExtPptFile = ".ppt";
         public const string ExtPptxFile = ".pptx";
@@ -54,20 +45,6 @@ namespace Dorlania.CYTETEC.Presentation
         public const string ExtXlsxFile = ".xlsx";
         public const string ExtXpsFile = ".xps";
         public const string ExtPdfFile = ".pdf";
-        public const string ExtJtdFile = ".jtd";
-
-        /// <summary>
-        /// Flashとの連携で受け渡す関数名
-        /// </summary>
-        public struct FlashEvent
-        {
-            public const string ZoomCheck = "ZoomCheck";
-            public const string GetBookId = "GetBookId";
-            public const string CatchBookId = "CatchBookId";
-            public const string GetStampData = "GetStampData";
-            public const string CatchStampData = "CatchStampData";
-            public const string MovePage = "MovePage";
-        }
 
         /// <summary>
         /// 板書データXMLの値

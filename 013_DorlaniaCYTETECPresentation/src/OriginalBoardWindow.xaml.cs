@@ -20,6 +20,8 @@ using Dorlania.CYTETEC.Presentation.Common.Tool;
 using System.Security.Permissions;
 using Dorlania.CYTETEC.Common.KeyBoard;
 using Dorlania.CYTETEC.Presentation.Common.Object;
+using FlashEventList = Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.FlashEventList;
+using FlashFunctionList = Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.FlashFunctionList;
 
 namespace Dorlania.CYTETEC.Presentation
 {
@@ -98,7 +100,7 @@ namespace Dorlania.CYTETEC.Presentation
 			{
 				// An archive file is already extracted, so it is not copied or converted here. Its
 				// page images are read as they are.
-				if (String.Compare(sourceExt, ConstMembers.ExtSobsFile, true) != 0)
+				if (String.Compare(sourceExt, ConstMembers.SystemDefaultValueList.SobsExtension, true) != 0)
 				{
 					// 元ファイル
 					this.sourceFileCopy(LoadTargetFilePath, TargetDirectory);
@@ -112,7 +114,7 @@ namespace Dorlania.CYTETEC.Presentation
 				}
 
 				// 変換先のファイルが存在するディレクトリパスを取得します。
-				this.ImagefileList = this.getFileListDirectory(Path.Combine(targetDirectory, ConstMembers.FolderDocument));
+				this.ImagefileList = this.getFileListDirectory(Path.Combine(targetDirectory, ConstMembers.SystemDefaultValueList.OriginalBoardImageDirectory));
 				// A missing image folder means conversion produced nothing.
 				if (ImagefileList == null)
 				{
@@ -578,7 +580,7 @@ namespace Dorlania.CYTETEC.Presentation
 				this.isUpdate = true;
 
 				string Ext = Path.GetExtension(this.LoadTargetFilePath);
-				if (String.Compare(Ext, ConstMembers.ExtSobsFile, true) == 0)
+				if (String.Compare(Ext, ConstMembers.SystemDefaultValueList.SobsExtension, true) == 0)
 				{
 					//sobsからコピー元作成
 					this.sourceFileCopy(this.LoadSourceFilePath, this.TargetDirectory);
@@ -597,7 +599,7 @@ namespace Dorlania.CYTETEC.Presentation
 				}
 
 				// CWを再描画
-				this.ImagefileList = this.getFileListDirectory(Path.Combine(this.TargetDirectory, ConstMembers.FolderDocument));
+				this.ImagefileList = this.getFileListDirectory(Path.Combine(this.TargetDirectory, ConstMembers.SystemDefaultValueList.OriginalBoardImageDirectory));
 				// The page count may change after reconversion. The view returns to page 1, so
 				// nowPage cannot go past the new count.
 				pageCount = this.ImagefileList.Count;
@@ -777,24 +779,24 @@ namespace Dorlania.CYTETEC.Presentation
 								MenuControl.ChangeColoModeIcon(this.IsBlackColorMode);
 							}
 							break;
-						case ConstMembers.FlashEvent.ZoomCheck:
+						case FlashEventList.ZoomCheck:
 							this.zoomCheck(e.Arguments);
 							break;
-						case ConstMembers.FlashEvent.GetBookId:
+						case FlashEventList.GetBookId:
 							if (!string.IsNullOrEmpty(this.BookSettingData.BookId))
 							{
 								// 理社辞典単体起動・理科ライトPCで起動した時の設定値を渡す
-								this.uCFlashControl.CallFunction(ConstMembers.FlashEvent.CatchBookId, this.BookSettingData.BookId);
+								this.uCFlashControl.CallFunction(FlashFunctionList.CatchBookId, this.BookSettingData.BookId);
 							}
 							break;
-						case ConstMembers.FlashEvent.GetStampData:
+						case FlashEventList.GetStampData:
 							if (!string.IsNullOrEmpty(this.BookSettingData.ContentDirectoryPath))
 							{
 								//スタンプのデータ通知
-								this.uCFlashControl.CallFunction(ConstMembers.FlashEvent.CatchStampData, Common.Tool.Data.GetStampData(this.BookSettingData.StampFilePath, this.BookSettingData.ContentDirectoryPath));
+								this.uCFlashControl.CallFunction(FlashFunctionList.CatchStampData, Common.Tool.Data.GetStampData(this.BookSettingData.StampFilePath, this.BookSettingData.ContentDirectoryPath));
 							}
 							break;
-						case ConstMembers.FlashEvent.MovePage:
+						case FlashEventList.MovePage:
 							if (this.isDirectionChange)
 							{
 								// In Japanese mode the Flash direction flag is inverted to match
@@ -935,9 +937,9 @@ namespace Dorlania.CYTETEC.Presentation
 			bool result = false;
 			// Archive files are never converted, so result stays false. Unknown extensions also
 			// return false, and no message is shown for them.
-			if (String.Compare(Ext, ConstMembers.ExtSobsFile, true) != 0)
+			if (String.Compare(Ext, ConstMembers.SystemDefaultValueList.SobsExtension, true) != 0)
 			{
-				if (String.Compare(Ext, ConstMembers.ExtJpgFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtJpegFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtGifFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtStpgFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtPngFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtPbnsFile, true) == 0)
+				if (String.Compare(Ext, ConstMembers.ExtJpgFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtJpegFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtGifFile, true) == 0 || String.Compare(Ext, ConstMembers.ExeName.CytetecPngFile, true) == 0 || String.Compare(Ext, ConstMembers.ExeName.PngFile, true) == 0 || String.Compare(Ext, ConstMembers.SystemDefaultValueList.PbnsExtension, true) == 0)
 				{
 					//Image
 					result = converter.imageCopy(LoadSourceFilePath, TargetDirectory);
@@ -949,7 +951,7 @@ namespace Dorlania.CYTETEC.Presentation
 					result = converter.bmpToJpgConvert(LoadSourceFilePath, TargetDirectory);
 					this.displayErrorMessage(result);
 				}
-				else if (String.Compare(Ext, ConstMembers.ExtDocFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtDocxFile, true) == 0)
+				else if (String.Compare(Ext, ConstMembers.ExeName.WordFile, true) == 0 || String.Compare(Ext, ConstMembers.ExtDocxFile, true) == 0)
 				{
 					try
 					{
@@ -1001,7 +1003,7 @@ namespace Dorlania.CYTETEC.Presentation
 					result = pdfConverter.pdfToPngConvert(LoadSourceFilePath, TargetDirectory);
 					this.displayErrorMessage(result, ConstMembers.PdfConvertError);
 				}
-				else if (String.Compare(Ext, ConstMembers.ExtJtdFile, true) == 0)
+				else if (String.Compare(Ext, ConstMembers.ExeName.TaroFile, true) == 0)
 				{
 					try
 					{
@@ -1109,13 +1111,13 @@ namespace Dorlania.CYTETEC.Presentation
 				FileInfo loadFileInfo = new FileInfo(this.LoadTargetFilePath);
 				// 保存先を指定して保存
 				System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
-				saveFileDialog.DefaultExt = ConstMembers.ExtSobsFile;
+				saveFileDialog.DefaultExt = ConstMembers.SystemDefaultValueList.SobsExtension;
 				saveFileDialog.Filter = ConstMembers.FilterSaveSobsData;
 				saveFileDialog.Title = ConstMembers.SaveFileDialogTitle;
 				// The dialog opens in the folder of the loaded file and suggests its base name
 				// with the archive extension.
 				saveFileDialog.InitialDirectory = loadFileInfo.Directory.FullName;
-				saveFileDialog.FileName = Path.GetFileNameWithoutExtension(loadFileInfo.Name) + ConstMembers.ExtSobsFile;
+				saveFileDialog.FileName = Path.GetFileNameWithoutExtension(loadFileInfo.Name) + ConstMembers.SystemDefaultValueList.SobsExtension;
 
 				// SobsFile（.zip）ファイル生成
 				if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -1159,7 +1161,7 @@ namespace Dorlania.CYTETEC.Presentation
 			string path = this.LoadTargetFilePath;
 
 			// sobsファイルの場合のみ
-			if (string.Compare(Path.GetExtension(this.LoadTargetFilePath), ConstMembers.ExtSobsFile, true) == 0)
+			if (string.Compare(Path.GetExtension(this.LoadTargetFilePath), ConstMembers.SystemDefaultValueList.SobsExtension, true) == 0)
 			{
 				// An archive is assumed to be already extracted into TargetDirectory. The first
 				// file that is not the object-data XML is taken as the source document. The order
@@ -1167,7 +1169,7 @@ namespace Dorlania.CYTETEC.Presentation
 				List<string> listFiles = this.getFileListDirectory(this.TargetDirectory);
 				foreach (string filePath in listFiles)
 				{
-					if (string.Compare(Path.GetFileName(filePath), ConstMembers.ObjectDataXmlFileName, true) != 0)
+					if (string.Compare(Path.GetFileName(filePath), ConstMembers.SystemFileList.OriginalBoardObjectXmlFile, true) != 0)
 					{
 						path = filePath;
 						break;
