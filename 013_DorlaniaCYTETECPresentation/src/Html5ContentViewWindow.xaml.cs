@@ -98,16 +98,6 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private Window closeElementWindow;
 
-        /// <summary>
-        /// コンテンツのリンク情報
-        /// </summary>
-        public XmlElement TargetLinkListElement { get; private set; }
-
-        /// <summary>
-        /// 開いている設定ウィンドウ
-        /// </summary>
-        private SettingWindow openedSettingWindow;
-
         #endregion
 
         /// <summary>
@@ -129,7 +119,6 @@ namespace Dorlania.CYTETEC.Presentation
             this.Html5FilePath = html5FilePath;
             this.closeElementWindow = closeElementWindow as Window;
             this.IsReadOnly = isReadOnly;
-            this.TargetLinkListElement = targetLinkListElement;
 
             this.MenuControl = this.UCSubHtml5MenuItem;
             this.MenuBorder = this.borderMenu;
@@ -204,7 +193,7 @@ namespace Dorlania.CYTETEC.Presentation
 
             this.FitCanvasViewToContentBrowser(true);
 
-            if (this.closeElementWindow != null && this.closeElementWindow != this)
+            if (this.closeElementWindow != null)
             {
                 this.closeElementWindow.Close();
                 this.closeElementWindow = null;
@@ -339,8 +328,8 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         public void AdjustOptionWindow()
         {
-            this.openedSettingWindow = this.findSettingWindow();
-            if (this.openedSettingWindow == null || !this.IsVisible || this.MenuBorder == null)
+            SettingWindow openedSettingWindow = this.findSettingWindow();
+            if (openedSettingWindow == null || !this.IsVisible || this.MenuBorder == null)
             {
                 return;
             }
@@ -353,14 +342,14 @@ namespace Dorlania.CYTETEC.Presentation
                     + (System.Windows.Forms.SystemInformation.WorkingArea.Width * InitializePresentation.SystemDpiScale - this.ActualWidth) / 2;
             }
 
-            this.openedSettingWindow.Top = (point.Y + 10) * InitializePresentation.SystemDpiScale;
+            openedSettingWindow.Top = (point.Y + 10) * InitializePresentation.SystemDpiScale;
             if (this.MenuLeftPosition)
             {
-                this.openedSettingWindow.Left = left + System.Windows.Forms.SystemInformation.FrameBorderSize.Width;
+                openedSettingWindow.Left = left + System.Windows.Forms.SystemInformation.FrameBorderSize.Width;
             }
             else
             {
-                this.openedSettingWindow.Left = left + this.ActualWidth - this.openedSettingWindow.ActualWidth - System.Windows.Forms.SystemInformation.FrameBorderSize.Width;
+                openedSettingWindow.Left = left + this.ActualWidth - openedSettingWindow.ActualWidth - System.Windows.Forms.SystemInformation.FrameBorderSize.Width;
             }
         }
 
@@ -545,7 +534,6 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         public void openedSettingWindow_Closed(object sender, EventArgs e)
         {
-            this.openedSettingWindow = null;
             ControlMethod.ChangeEnableMenu(false, true, this.UCSubHtml5MenuItem.stackpanelMenuPanel);
             ControlMethod.ChangeEnableStatus(true, this.UCCaptureItem.buttonFrameSet, this.UCCaptureItem.buttonScreenCaptureList, this.UCCaptureItem.buttonRecommend, this.UCCaptureItem.buttonSlideMenuHide);
             if (this.CanvasViewWindow != null)
