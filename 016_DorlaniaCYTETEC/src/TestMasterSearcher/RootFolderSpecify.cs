@@ -185,21 +185,7 @@ namespace Dorlania.CYTETEC.TestMasterSearcher
         /// <returns>探索対象ならtrue</returns>
         public static bool isValidFolderForSearching(string folder)
         {
-            if (!Directory.Exists(folder))
-            {
-                return false;
-            }
-            // ルートフォルダは属性をチェックしない
-            if (Path.GetDirectoryName(folder) == null)
-            {
-                return true;
-            }
-            FileAttributes hiddenSystem = FileAttributes.Hidden | FileAttributes.System;
-            if ((File.GetAttributes(folder) & hiddenSystem) == hiddenSystem)
-            {
-                return false;
-            }
-            return !string.Equals(folder, Environment.GetEnvironmentVariable("windir"), StringComparison.OrdinalIgnoreCase);
+            return Directory.Exists(folder) && Searching.isValidInstallFolder(folder);
         }
 	}
 }

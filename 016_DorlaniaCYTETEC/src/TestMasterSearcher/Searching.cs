@@ -21,7 +21,7 @@ namespace Dorlania.CYTETEC.TestMasterSearcher
 	public class Searching : System.Windows.Forms.Form
 	{
 
-        private string windowsFolder;
+        private static readonly string windowsFolder = System.Environment.GetEnvironmentVariable("windir");
         private string desktopFolder;
         private bool bCompletedSearching;
         public  bool bCancel;
@@ -43,7 +43,6 @@ namespace Dorlania.CYTETEC.TestMasterSearcher
 			InitializeComponent();
 
             // 追加初期化定義
-            windowsFolder = System.Environment.GetEnvironmentVariable("windir");
             desktopFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             bCancel = false;
             bCompletedSearching = false;
@@ -110,7 +109,7 @@ namespace Dorlania.CYTETEC.TestMasterSearcher
             }
         }
         // direcroryが特定の場合は、falseを返す(探索対象外とする)。
-        private bool isValidInstallFolder(string folder)
+        internal static bool isValidInstallFolder(string folder)
         {
             //  return value
             bool ret = true;
@@ -131,7 +130,7 @@ namespace Dorlania.CYTETEC.TestMasterSearcher
                 }
             }
             // Windows Folder will return false
-            if (folder == windowsFolder)
+            if (string.Equals(folder, windowsFolder, StringComparison.OrdinalIgnoreCase))
             {
                 ret = false;
             }
