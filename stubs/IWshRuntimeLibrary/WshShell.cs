@@ -23,13 +23,10 @@ namespace IWshRuntimeLibrary
 
         public IWshShortcut_Class(string pathLink)
         {
-            FullName = pathLink;
             TargetPath = "";
             if (File.Exists(pathLink))
                 TargetPath = ReadTargetPath(File.ReadAllBytes(pathLink));
         }
-
-        public string FullName { get; private set; }
 
         public string TargetPath { get; set; }
 
