@@ -10,7 +10,6 @@ namespace Cytetec.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), "cytetec-tests", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(path);
-            Directory.CreateDirectory(Path.Combine(path, "Print"));
             foreach (string sub in subFolders)
                 Directory.CreateDirectory(Path.Combine(path, sub));
             return path;

@@ -11,7 +11,7 @@ namespace Cytetec.Tests.DataInformation
         [Fact]
         public void CreatOpenDataCollection_ReadsDataListWithContentAndTypeNames()
         {
-            string root = TestFolder.Create();
+            string root = TestFolder.Create("Print");
             string print = Path.Combine(root, "Print");
             Directory.CreateDirectory(Path.Combine(root, "unit1"));
             File.WriteAllText(Path.Combine(root, "unit1", "p1.spr"), "x");
