@@ -22,10 +22,6 @@ namespace Dorlania.CYTETEC.Presentation
         {
             Window window = Window.GetWindow(this);
             Html5CanvasViewWindow canvasViewWindow = (window == null) ? null : window.Owner as Html5CanvasViewWindow;
-            if (canvasViewWindow == null && window != null && window.Owner is Html5ContentViewWindow)
-            {
-                canvasViewWindow = (window.Owner as Html5ContentViewWindow).CanvasViewWindow;
-            }
             if (canvasViewWindow == null)
             {
                 return;
