@@ -569,6 +569,8 @@ namespace Dorlania.CYTETEC.Presentation
 			else
 			{
 				//クラスウィンドウを非表示にしている場合は、直接本ウィンドウを表示させる
+				//(クラスの管理で使うクラスリストファイルはここで作成する)
+				main.CheckClassListFile();
 				if (!main.MoveBookList())
 				{
 					return false;

@@ -199,7 +199,7 @@ namespace Dorlania.CYTETEC.Presentation
                     MessageBoxResult result = MessageBoxEx.Show(this, "クラスの管理で変更した内容が保存されていません。\n\n変更内容を保存しますか？\n\n(いいえを選択すると変更を保存しません)", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
                     if (result == MessageBoxResult.Yes)
                     {
-                        this.saveClassData(false);
+                        this.saveClassData(true);
                         this.IsClassChanged = false;
                     }
                     else if (result == MessageBoxResult.No)
@@ -642,6 +642,7 @@ namespace Dorlania.CYTETEC.Presentation
                 }
             }
 
+            Common.Check.LockCheck.CreateLockFile(commonClassFolderPath);
             ChangeBookWindow changeBookWindow = new ChangeBookWindow(this.bookSettingData);
             changeBookWindow.buttonCancel.Visibility = Visibility.Collapsed;
             // If a size is larger than the screen, it falls back to the window's minimum size
@@ -656,6 +657,8 @@ namespace Dorlania.CYTETEC.Presentation
                 changeBookWindow.Width = changeBookWindow.MinWidth;
             }
 
+            // 書籍一覧を閉じるとアプリケーションが終了するように、書籍一覧をメインウィンドウにする
+            InitializePresentation.AppClass.MainWindow = changeBookWindow;
             changeBookWindow.Show();
             // The old owner closes and the new book window becomes the owner before this window
             // closes; Window_Closing then activates and enables that new window.

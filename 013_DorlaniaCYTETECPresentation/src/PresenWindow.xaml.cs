@@ -550,9 +550,9 @@ namespace Dorlania.CYTETEC.Presentation
         {
             this.objectDataDocument = this.loadDocument(this.BookSettingData.SavePaperObjectDataPath);
             this.noteObjectDataDocument = this.loadDocument(this.BookSettingData.SaveNoteObjectDataPath);
-            // 全クラス共通の書き込み
+            // 全クラス共通の書き込み(一時フォルダーには開いたクラスだけが写されるので、保存先から読む)
             this.commonObjectDataDoc = this.loadDocument(Dorlania.CYTETEC.Common.IO.Path.CombinePath(true,
-                InitializePresentation.TempDataPath, ConstMembers.SystemDefaultValueList.ClassCommonDirectoryName, this.BookSettingData.BookDirectoryName, "Data.xml"));
+                InitializePresentation.DataSavePath, ConstMembers.SystemDefaultValueList.ClassCommonDirectoryName, this.BookSettingData.BookDirectoryName, "Data.xml"));
             if (this.objectDataDocument == null)
             {
                 this.objectDataDocument = new XmlDocument();

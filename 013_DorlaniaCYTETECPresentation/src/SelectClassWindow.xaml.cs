@@ -32,6 +32,15 @@ namespace Dorlania.CYTETEC.Presentation
             this.CheckClassListFile();
         }
 
+        private void Window_Closed(object sender, EventArgs e)
+        {
+            // 書籍一覧に移らずに閉じた場合は、アプリケーションを終了する
+            if (InitializePresentation.AppClass.MainWindow == this)
+            {
+                InitializePresentation.AppClass.Shutdown();
+            }
+        }
+
         /// <summary>
         /// クラスリストファイル(classlist.xml)を読み込み、クラスの一覧に表示します。ファイルがない場合は作成します。
         /// </summary>
@@ -107,6 +116,9 @@ namespace Dorlania.CYTETEC.Presentation
                 MessageBoxEx.Show(this, "クラスの保存フォルダを作成できませんでした。", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.Cancel);
                 return false;
             }
+
+            // クラスのフォルダーを使用中にする
+            Common.Check.LockCheck.CreateLockFile(classFolderPath);
 
             ChangeBookWindow changeBookWindow = new ChangeBookWindow(this.bookSettingData);
             changeBookWindow.buttonCancel.Visibility = Visibility.Collapsed;

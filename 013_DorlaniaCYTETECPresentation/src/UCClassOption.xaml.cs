@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml;
@@ -108,6 +109,32 @@ namespace Dorlania.CYTETEC.Presentation
             this.refreshClassList(selectDirectory);
         }
 
+        /// <summary>
+        /// 本のウィンドウで開いているクラスをリセット・削除する前に、本のウィンドウを閉じる
+        /// (閉じるときに一時フォルダの書き込みが保存先に戻されるため)
+        /// </summary>
+        /// <returns>閉じるのをキャンセルした場合 false</returns>
+        private bool closeOpenClass(XmlElement element, string operation)
+        {
+            Window optionWindow = Window.GetWindow(this);
+            PresenWindow presenWindow = optionWindow.Owner as PresenWindow;
+            if (presenWindow == null || presenWindow.BookSettingData.SelectClassDirectoryName != element.GetAttribute("directory"))
+            {
+                return true;
+            }
+            if (presenWindow.CloseWindow("「" + element.GetAttribute("name") + "」を" + operation + "するには現在開いているクラスを一旦閉じる必要があります。" + Environment.NewLine + Environment.NewLine + "このクラスで書き込んだデータを保存しますか？") == null)
+            {
+                return false;
+            }
+
+            // WPFは所有者と一緒に所有されたウィンドウを閉じるため、切り離してメインウィンドウにしてから閉じる
+            optionWindow.Owner = null;
+            optionWindow.ShowInTaskbar = true;
+            InitializePresentation.AppClass.MainWindow = optionWindow;
+            presenWindow.Close();
+            return true;
+        }
+
         private void listBoxClass_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             this.changeButtonState();
@@ -154,6 +181,10 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return;
             }
+            if (!this.closeOpenClass(element, "削除"))
+            {
+                return;
+            }
             element.ParentNode.RemoveChild(element);
             this.saveClassList(null);
         }
@@ -166,6 +197,10 @@ namespace Dorlania.CYTETEC.Presentation
                 return;
             }
             if (MessageBoxEx.Show(Window.GetWindow(this), "「" + element.GetAttribute("name") + "」で書き込んだデータをリセットします。\n\nよろしいですか？", MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Cancel) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            if (!this.closeOpenClass(element, "リセット"))
             {
                 return;
             }
