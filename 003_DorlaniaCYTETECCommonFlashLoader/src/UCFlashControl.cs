@@ -372,7 +372,7 @@ namespace Dorlania.CYTETEC.Common.FlashLoader
         /// </summary>
         /// <param name="fontType">フォントの種類</param>
         /// <param name="extractPath">抽出する場所</param>
-        public bool ExtractFont(ConstMembers.FontsType fontType, string extractPath)
+        public static bool ExtractFont(ConstMembers.FontsType fontType, string extractPath)
         {
             bool result = false;
             // Same rule as ExtractView: an existing file counts as success.
@@ -637,7 +637,7 @@ namespace Dorlania.CYTETEC.Common.FlashLoader
         /// <summary>
         /// フォントをバイトで返す
         /// </summary>
-        private byte[] getSwfFile(ConstMembers.FontsType fontType)
+        private static byte[] getSwfFile(ConstMembers.FontsType fontType)
         {
 
             ConstMembers.ExternalResource.ResourceType resourceType;

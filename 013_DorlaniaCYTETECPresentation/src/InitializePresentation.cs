@@ -1498,6 +1498,18 @@ namespace Dorlania.CYTETEC.Presentation
 				return false;
 			}
 
+			//空にした一時作業フォルダーへ、各画面が埋め込むフォント（共通と教科固有）を抽出する
+			UCFlashControl.ExtractFont(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.FontsType.CommonFonts, Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, TempWrokPath, Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.SystemFileList.CommonFontsSwf));
+			switch (StartType)
+			{
+				case ConstMembers.StartType.English:
+					UCFlashControl.ExtractFont(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.FontsType.EnglishFonts, Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, TempWrokPath, Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.SystemFileList.EnglishFontsSwf));
+					break;
+				case ConstMembers.StartType.Japanese:
+					UCFlashControl.ExtractFont(Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.FontsType.JapaneseFonts, Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, TempWrokPath, Dorlania.CYTETEC.Common.FlashLoader.ConstMembers.SystemFileList.JapaneseFontsSwf));
+					break;
+			}
+
 			//意図しない残留フォルダーが残っていることがあるため削除しておく
 			String printDestPath = TempDataPath + "-Print";
 			Directory.DeleteDirectoryNeglectUndeletable(new DirectoryInfo(printDestPath));
