@@ -233,6 +233,14 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return null;
             }
+            // HTML5コンテンツは閉じる時に書き込みを一時フォルダに保存する
+            foreach (Window window in this.OwnedWindows)
+            {
+                if (window is Html5ContentViewWindow)
+                {
+                    window.Close();
+                }
+            }
 
             if (result == MessageBoxResult.Yes)
             {
