@@ -690,9 +690,11 @@ namespace Dorlania.CYTETEC.Presentation
             else
             {
                 this.linkXmlPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, this.BookSettingData.LinkTempDirectoryPath, linkXmlName);
+                // 結合するリンクがない場合もパスは残す（リンクを作成した時にファイルを作る）
+                string mergeLinkXmlPath = this.linkXmlPath;
                 if (!string.IsNullOrEmpty(this.linkXmlPath) && !File.Exists(this.linkXmlPath))
                 {
-                    this.mergeLinkData(linkXmlName, ref this.linkXmlPath);
+                    this.mergeLinkData(linkXmlName, ref mergeLinkXmlPath);
                 }
             }
 
@@ -806,9 +808,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else
             {
-                this.MenuControl.VisibleControlFromName("stackPanelLink", Visibility.Collapsed);
                 this.MenuControl.VisibleControlFromName("buttonPrintOut", Visibility.Collapsed);
-                this.MenuControl.VisibleControlFromName("radioButtonCopyMode", Visibility.Collapsed);
             }
         }
 
