@@ -516,6 +516,7 @@ namespace Dorlania.CYTETEC.Presentation
             var popup = this.FindName("pupupEdit") as Popup;
             if (popup != null && this.DocumentInformations != null && this.DocumentInformations.Count > 0)
             {
+                ((ListBox)this.FindName("listBoxEditFileList")).ItemsSource = this.DocumentInformations;
                 popup.IsOpen = true;
             }
         }
