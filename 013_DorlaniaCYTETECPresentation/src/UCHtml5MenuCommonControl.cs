@@ -134,11 +134,6 @@ namespace Dorlania.CYTETEC.Presentation
             OpenSettingWindow(this.getOwner(), "StampMode");
         }
 
-        protected void buttonRuler_Click(object sender, RoutedEventArgs e)
-        {
-            OpenSettingWindow(this.getOwner(), "StationeryMode");
-        }
-
         protected void buttonBlind_Click(object sender, RoutedEventArgs e)
         {
             OpenSettingWindow(this.getOwner(), "BlindMode");
