@@ -233,6 +233,14 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return null;
             }
+            // HTML5コンテンツは閉じる時に書き込みを一時フォルダに保存する
+            foreach (Window window in this.OwnedWindows)
+            {
+                if (window is Html5ContentViewWindow)
+                {
+                    window.Close();
+                }
+            }
 
             if (result == MessageBoxResult.Yes)
             {
@@ -682,9 +690,11 @@ namespace Dorlania.CYTETEC.Presentation
             else
             {
                 this.linkXmlPath = Dorlania.CYTETEC.Common.IO.Path.CombinePath(false, this.BookSettingData.LinkTempDirectoryPath, linkXmlName);
+                // 結合するリンクがない場合もパスは残す（リンクを作成した時にファイルを作る）
+                string mergeLinkXmlPath = this.linkXmlPath;
                 if (!string.IsNullOrEmpty(this.linkXmlPath) && !File.Exists(this.linkXmlPath))
                 {
-                    this.mergeLinkData(linkXmlName, ref this.linkXmlPath);
+                    this.mergeLinkData(linkXmlName, ref mergeLinkXmlPath);
                 }
             }
 
@@ -798,9 +808,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else
             {
-                this.MenuControl.VisibleControlFromName("stackPanelLink", Visibility.Collapsed);
                 this.MenuControl.VisibleControlFromName("buttonPrintOut", Visibility.Collapsed);
-                this.MenuControl.VisibleControlFromName("radioButtonCopyMode", Visibility.Collapsed);
             }
         }
 
