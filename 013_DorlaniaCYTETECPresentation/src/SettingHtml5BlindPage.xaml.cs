@@ -162,7 +162,7 @@ namespace Dorlania.CYTETEC.Presentation
                     {
                         //カンマで分割して格納
                         string[] colorTag = selectItem.Tag.ToString().Split(',');
-                        // Tags take the form "color,border", for example "BlindWhite,0x000000";
+                        // Tags take the form "color,border", for example "BlindWhite,0xFFFFFF";
                         // any other number of parts counts as no colour.
                         if (colorTag.Length == 2)
                         {
