@@ -45,7 +45,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             string directory = System.IO.Path.GetDirectoryName(contentPath);
             string name = System.IO.Path.GetFileNameWithoutExtension(contentPath);
-            foreach (string extension in new[] { ConstMembers.ExeName.WordFile, ConstMembers.ExeName.TaroFile })
+            foreach (string extension in new[] { ConstMembers.ExeName.WordFile, ConstMembers.ExtDocxFile, ConstMembers.ExeName.TaroFile })
             {
                 string filePath = System.IO.Path.Combine(directory, name + extension);
                 if (System.IO.File.Exists(filePath))
