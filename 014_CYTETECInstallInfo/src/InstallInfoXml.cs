@@ -221,8 +221,8 @@ namespace CYTETECInstallInfo
         }
 
         /// <summary>
-        /// パッケージのシリアルタイプ(1～4は旧CYTETECのパッケージ)。パッケージとタイプの対応は
-        /// 最初のコミットのどこにも無いので、旧パッケージとしない0(ライセンス無し)を返す。
+        /// パッケージのシリアルタイプ(1～4は旧CYTETECのパッケージ)。パッケージとタイプの対応を
+        /// 持たないので、旧パッケージとしない0(ライセンス無し)を返す。
         /// </summary>
         public static int GetSerialNumberType(string FtId, string InstPackageXmlPath, string OldCytetecIdXmlPath)
         {
@@ -230,48 +230,48 @@ namespace CYTETECInstallInfo
         }
 
         /// <summary>
-        /// シリアル番号がパッケージに有効か。シリアルの符号化の規則は最初のコミットに無いので、常に無効(false)。
+        /// シリアル番号がパッケージに有効か。シリアルの符号化の規則を持たないので、常に無効(false)。
         /// </summary>
         public static bool IsValidSerialNumber(string FtId, string InstPackageXmlPath, string OldCytetecIdXmlPath, string SerialNumber, int SerialType)
         {
             return false;
         }
 
-        /// <summary>過去の版のシリアルでありうるか。規則が最初のコミットに無いので常にfalse。</summary>
+        /// <summary>過去の版のシリアルでありうるか。規則を持たないので常にfalse。</summary>
         public static bool CouldBePastSerialNumber(string FtId, string SerialNumber, string OldCytetecIdXmlPath)
         {
             return false;
         }
 
-        /// <summary>過去のシリアルが属する過去の版のId。規則が最初のコミットに無いので常にnull(該当無し)。</summary>
+        /// <summary>過去のシリアルが属する過去の版のId。規則を持たないので常にnull(該当無し)。</summary>
         public static string GetPassedReleaseId(string Id, string TargetSerialNumber, string PastSerialNumber, string OldCytetecIdXmlPath)
         {
             return null;
         }
 
         /// <summary>
-        /// シリアルのライセンス数(0は無制限、負はライセンス無し)。シリアルがライセンス数を表す規則は
-        /// 最初のコミットに無いので、常に-1(ライセンス無し)。
+        /// シリアルのライセンス数(0は無制限、負はライセンス無し)。シリアルがライセンス数を表す規則を
+        /// 持たないので、常に-1(ライセンス無し)。
         /// </summary>
         public static int GetLicenseCountFromSerialNumber(string SerialNumber)
         {
             return -1;
         }
 
-        /// <summary>シリアルの有効期限の年。規則が最初のコミットに無いので0(読めない)。ライセンス数が先に拒む。</summary>
+        /// <summary>シリアルの有効期限の年。規則を持たないので0(読めない)。ライセンス数が先に拒む。</summary>
         public static int GetExpiringYearFromSerialNumber(string SerialNumber)
         {
             return 0;
         }
 
-        /// <summary>シリアルの有効期限の月。規則が最初のコミットに無いので0(読めない)。ライセンス数が先に拒む。</summary>
+        /// <summary>シリアルの有効期限の月。規則を持たないので0(読めない)。ライセンス数が先に拒む。</summary>
         public static int GetExpiringMonthFromSerialNumber(string SerialNumber)
         {
             return 0;
         }
 
         /// <summary>"パッケージID,シリアル"の組をライセンス管理XMLへ記録する</summary>
-        /// <param name="IsExeAdded">最初のコミットにはこの値の使い道が無い</param>
+        /// <param name="IsExeAdded">この値は使わない</param>
         public static void EditLicenseXmlInstalling(string[] FtIdLics, string NewCytetecXmlPath, string OldCytetecXmlPath, string LicensePath, bool IsExeAdded)
         {
             List<string> serials = new List<string>();
@@ -288,7 +288,7 @@ namespace CYTETECInstallInfo
         }
 
         /// <summary>パッケージIDごとに、一時XML(TempSerialXml)のシリアルをライセンス管理XMLへ記録する</summary>
-        /// <param name="IsExeAdded">最初のコミットにはこの値の使い道が無い</param>
+        /// <param name="IsExeAdded">この値は使わない</param>
         /// <param name="OldIniPath">ネットワークインストールかを見るCYTETEC2のINI</param>
         public static void EditLicenseXmlInstalling(string[] FtIds, bool IsExeAdded, string OldIniPath, string NewCytetecXmlPath, string OldCytetecXmlPath, string LicensePath)
         {
@@ -302,7 +302,7 @@ namespace CYTETECInstallInfo
         }
 
         /// <summary>アンインストールするパッケージのシリアル情報をライセンス管理XMLから削除する</summary>
-        /// <param name="InstPackageXmlPath">最初のコミットにはこの値の使い道が無い</param>
+        /// <param name="InstPackageXmlPath">この値は使わない</param>
         public static void EditLicenseXmlUninstalling(string[] FtIds, string InstPackageXmlPath, string LicensePath)
         {
             if (IsFileWithValidExtensionExist(LicensePath, ".xml"))
