@@ -488,6 +488,10 @@ namespace Dorlania.CYTETEC.Presentation
                             Dorlania.CYTETEC.Presentation.Common.IO.Open.OpenTextViewFile(selectFilePath.ToString(), parentWindow, this.bookSettingData, isReadOnly, string.Format("{0} -{1}-", parentWindow.Title, title));
                             break;
 
+                        case "textviewVertical":
+                            Dorlania.CYTETEC.Presentation.Common.IO.Open.OpenTextViewVerticalFile(selectFilePath.ToString(), parentWindow, this.bookSettingData, isReadOnly, string.Format("{0} -{1}-", parentWindow.Title, title));
+                            break;
+
                         case "slide":
                             try
                             {

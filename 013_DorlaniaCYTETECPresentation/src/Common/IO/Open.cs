@@ -63,9 +63,9 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
         /// <param name="flashFitType">プレゼンテーション外で起動する場合、画面サイズにフィットするかを指定する（"fit"か"none"のどちらか、指定しなかったら"fit"が指定出来る）</param>
         /// <param name="title">title</param>
         /// <returns>ファイルを開くことができた場合はtrue、開くことができなかった場合はfalse</returns>
-        public static bool OpenFile(string targetFilePath, Window opnerWindow, BookSettingData bookSettingData, bool isReadOnly, string flashFitType, string title = "", string openMode = "", bool isDorlaniaContent = false, XmlElement targetLinkListElement = null)
+        public static bool OpenFile(string targetFilePath, Window opnerWindow, BookSettingData bookSettingData, bool isReadOnly, string flashFitType, string title = "", string openMode = "", bool isDorlaniaContent = false, XmlElement targetLinkListElement = null, XmlElement contentInformation = null)
         {
-            return openFile(targetFilePath, opnerWindow, bookSettingData, isReadOnly, false, false, title, flashFitType, openMode, isDorlaniaContent, targetLinkListElement);
+            return openFile(targetFilePath, opnerWindow, bookSettingData, isReadOnly, false, false, title, flashFitType, openMode, isDorlaniaContent, targetLinkListElement, contentInformation);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
             return openFile(targetFilePath, opnerWindow, bookSettingData, isReadOnly, isMaterial, isDefaultApplication, title);
         }
 
-		private static bool openFile(string targetFilePath, Window opnerWindow, BookSettingData bookSettingData, bool isReadOnly, bool isMaterial, bool isDefaultApplication, string title = "", string flashFitType = "fit", string openMode = "", bool isDorlaniaContent = false, XmlElement targetLinkListElement = null)
+		private static bool openFile(string targetFilePath, Window opnerWindow, BookSettingData bookSettingData, bool isReadOnly, bool isMaterial, bool isDefaultApplication, string title = "", string flashFitType = "fit", string openMode = "", bool isDorlaniaContent = false, XmlElement targetLinkListElement = null, XmlElement contentInformation = null)
 		{
 			// パスを取得
 			var path = targetFilePath;
@@ -100,6 +100,10 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 			var ext = System.IO.Path.GetExtension(path);
 
 			var name = System.IO.Path.GetFileNameWithoutExtension(path);
+
+			// 目次（linklist.xml）のコンテンツとして開く場合は、そのディレクトリとファイル名を渡す
+			var contentsDirectory = contentInformation != null ? contentInformation.GetAttribute("directory") : "";
+			var contentsName = contentInformation != null ? System.IO.Path.GetFileNameWithoutExtension(contentInformation.GetAttribute("filename")) : "";
 
             // swfの場合、自動取得化対応した為、末尾に"_swf"があったら".swf"へ変更しておく
             int index = name.IndexOf("_swf");
@@ -178,7 +182,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
                     }
                 }
 
-				var isComp = OpenSwfFile(path, bookSettingData, opnerWindow, isDefaultApplication, isReadOnly, isMaterial, flashFitType, title, "", "", null, false, isDorlaniaContent);
+				var isComp = OpenSwfFile(path, bookSettingData, opnerWindow, isDefaultApplication, isReadOnly, isMaterial, flashFitType, title, contentsDirectory, contentsName, contentInformation, false, isDorlaniaContent);
 				if (isComp == true)
 				{
 					return true;
@@ -257,7 +261,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 			}
 			else if (string.Compare(ext, ".wma", true) == 0)
 			{
-				var isComp = OpenWMAFile(path, opnerWindow, bookSettingData, isReadOnly, title);
+				var isComp = OpenWMAFile(path, opnerWindow, bookSettingData, isReadOnly, title, contentsDirectory, contentsName, contentInformation);
 				if (isComp == true)
 				{
 					return true;

@@ -148,7 +148,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Link
             {
                 return false;
             }
-            return Open.OpenFile(filePath, this.ownerWindow, this.bookSettingData, isReadOnly, this.fitType, this.title, "", isDorlaniaContent, this.linkElement);
+            return Open.OpenFile(filePath, this.ownerWindow, this.bookSettingData, isReadOnly, this.fitType, this.title, "", isDorlaniaContent, this.linkElement, contentInformation);
         }
 
         /// <summary>
