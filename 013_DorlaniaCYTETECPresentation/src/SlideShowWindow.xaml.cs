@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Media.Imaging;
-using System.Xml;
 
 namespace Dorlania.CYTETEC.Presentation
 {
     /// <summary>
     /// SlideShowWindow.xaml の相互作用ロジック
-    /// スライドショーファイル(.xml)の slide 要素の src に書かれた画像を順に表示する。
-    /// 画像はスライドショーファイルと同じ場所の、拡張子を除いたファイル名のフォルダに置かれる。
+    /// スライドショーファイルと同じ場所の、拡張子を除いたファイル名のフォルダにある画像をファイル名の順に表示する。
     /// </summary>
     public partial class SlideShowWindow : Window
     {
@@ -28,21 +27,8 @@ namespace Dorlania.CYTETEC.Presentation
 
             string slideDirectory = Path.Combine(Path.GetDirectoryName(slideShowFilePath), Path.GetFileNameWithoutExtension(slideShowFilePath));
 
-            var document = new XmlDocument();
-            document.Load(slideShowFilePath);
-            XmlElement root = document.DocumentElement;
-            if (root != null && root.HasAttribute("title"))
-            {
-                this.Title = root.GetAttribute("title");
-            }
-            foreach (XmlElement slide in document.SelectNodes("//slide"))
-            {
-                string src = slide.GetAttribute("src");
-                if (!string.IsNullOrEmpty(src))
-                {
-                    this.slidePaths.Add(Path.Combine(slideDirectory, src));
-                }
-            }
+            string[] imageExtensions = { ".bmp", ".png", ".jpg", ".jpeg" };
+            this.slidePaths.AddRange(Directory.GetFiles(slideDirectory).Where(f => imageExtensions.Contains(Path.GetExtension(f).ToLower())).OrderBy(f => f));
 
             this.showSlide(0);
         }
