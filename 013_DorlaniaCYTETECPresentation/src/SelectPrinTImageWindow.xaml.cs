@@ -36,8 +36,8 @@ namespace Dorlania.CYTETEC.Presentation
         {
             InitializeComponent();
 
-            // Opened this way, the layout buttons are disabled, so LayoutMode is never set and
-            // ImageListDocument stays null.
+            // Opened this way, the layout buttons are disabled: LayoutMode comes from gridSprInfo's
+            // PC button (or DB), and ImageListDocument stays null.
             this.stackPanelImport.IsEnabled = false;
             this.gridSprInfo.Visibility = Visibility.Visible;
 
