@@ -368,9 +368,19 @@ namespace Dorlania.CYTETEC.Presentation
                         Common.Xml.Save.ReloadLinkBlindStatus(this.pageLinkDocument);
                         break;
                     case "OpenContentData":
-                    case "OpenAddContentData":
                         // 紙面から開くコンテンツ（種類、コンテンツフォルダからのパス）
                         new LinkOperation(this.BookSettingData, "", e.Arguments[1].ToString(), e.Arguments[0].ToString(), false, this, "", "").OpenLink(this.IsContentReadMode);
+                        break;
+                    case "OpenAddContentData":
+                        // 紙面から開く追加コンテンツ（種類、パス）。紙面は開いているファイルのフォルダを持たない（ページは一時フォルダに展開される）ため、
+                        // パスは3つ目の引数によらずコンテンツフォルダから。.swf の隣に <stem>_swf\viewer.xhtml があればそちらを開く
+                        string addContentData = e.Arguments[1].ToString();
+                        string viewerData = Path.ChangeExtension(addContentData, null) + @"_swf\viewer.xhtml";
+                        if (string.Equals(Path.GetExtension(addContentData), ".swf", StringComparison.CurrentCultureIgnoreCase) && File.Exists(Path.Combine(this.BookSettingData.ContentDirectoryPath, viewerData)))
+                        {
+                            addContentData = viewerData;
+                        }
+                        new LinkOperation(this.BookSettingData, "", addContentData, e.Arguments[0].ToString(), false, this, "", "").OpenLink(this.IsContentReadMode);
                         break;
                     case "MovePage":
                         // 縦書き（国語）は左が次の見開き
