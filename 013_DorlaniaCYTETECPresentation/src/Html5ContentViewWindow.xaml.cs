@@ -488,7 +488,8 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private void capture()
         {
-            var scene = new ContentsScene(this.bookSettingData.SaveCapturesDirectoryPath, this.Html5FilePath);
+            // ContentsScene は「ルート-コンテンツのフォルダ名」に保存するので、ルートは Captures の中（書籍ID）
+            var scene = new ContentsScene(Path.Combine(this.bookSettingData.SaveCapturesDirectoryPath, this.bookSettingData.BookId), this.Html5FilePath);
             Point point = this.borderContent.PointToScreen(new Point(0, 0));
             Point corner = this.borderContent.PointToScreen(new Point(this.borderContent.ActualWidth, this.borderContent.ActualHeight));
             scene.Capture(point, (int)(corner.X - point.X), (int)(corner.Y - point.Y));

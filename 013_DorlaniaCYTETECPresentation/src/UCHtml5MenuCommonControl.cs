@@ -109,7 +109,8 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return;
             }
-            var contentsScene = new ContentsScene(contentViewWindow.bookSettingData.SaveCapturesDirectoryPath, contentViewWindow.Html5FilePath);
+            // ContentsScene は「ルート-コンテンツのフォルダ名」に保存するので、ルートは Captures の中（書籍ID）
+            var contentsScene = new ContentsScene(System.IO.Path.Combine(contentViewWindow.bookSettingData.SaveCapturesDirectoryPath, contentViewWindow.bookSettingData.BookId), contentViewWindow.Html5FilePath);
             contentsScene.ShowCaptureList(contentViewWindow.CanvasViewWindow, isRecommendOpen);
         }
 
