@@ -484,12 +484,20 @@ namespace Dorlania.CYTETEC.Presentation
         }
 
         /// <summary>
+        /// 表示中のコンテンツのキャプチャ画像（保存と一覧）を扱う ContentsScene を作ります。
+        /// ContentsScene は「ルート-コンテンツのフォルダ名」に保存するので、ルートは Captures の中（書籍ID）
+        /// </summary>
+        public ContentsScene CreateContentsScene()
+        {
+            return new ContentsScene(Path.Combine(this.bookSettingData.SaveCapturesDirectoryPath, this.bookSettingData.BookId), this.Html5FilePath);
+        }
+
+        /// <summary>
         /// 表示中のコンテンツ部分をキャプチャ画像として保存します
         /// </summary>
         private void capture()
         {
-            // ContentsScene は「ルート-コンテンツのフォルダ名」に保存するので、ルートは Captures の中（書籍ID）
-            var scene = new ContentsScene(Path.Combine(this.bookSettingData.SaveCapturesDirectoryPath, this.bookSettingData.BookId), this.Html5FilePath);
+            var scene = this.CreateContentsScene();
             Point point = this.borderContent.PointToScreen(new Point(0, 0));
             Point corner = this.borderContent.PointToScreen(new Point(this.borderContent.ActualWidth, this.borderContent.ActualHeight));
             scene.Capture(point, (int)(corner.X - point.X), (int)(corner.Y - point.Y));

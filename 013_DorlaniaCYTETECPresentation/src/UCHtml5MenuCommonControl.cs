@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Dorlania.CYTETEC.Presentation.Common.Export;
 using Dorlania.CYTETEC.Presentation.Common.Object;
 using Html5ModeList = Dorlania.CYTETEC.Common.Html5.ConstMembers.Html5ModeList;
 
@@ -109,9 +108,7 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 return;
             }
-            // ContentsScene は「ルート-コンテンツのフォルダ名」に保存するので、ルートは Captures の中（書籍ID）
-            var contentsScene = new ContentsScene(System.IO.Path.Combine(contentViewWindow.bookSettingData.SaveCapturesDirectoryPath, contentViewWindow.bookSettingData.BookId), contentViewWindow.Html5FilePath);
-            contentsScene.ShowCaptureList(contentViewWindow.CanvasViewWindow, isRecommendOpen);
+            contentViewWindow.CreateContentsScene().ShowCaptureList(contentViewWindow.CanvasViewWindow, isRecommendOpen);
         }
 
         #region ボタンイベント
