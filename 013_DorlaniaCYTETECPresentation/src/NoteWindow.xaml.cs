@@ -90,9 +90,10 @@ namespace Dorlania.CYTETEC.Presentation
          UCChangeMenuRight.buttonNext.Visibility = Visibility.Hidden;
 
          this.commonObjectDataDoc = new XmlDocument();
+         // 一時フォルダーには開いたクラスだけが写されるので、全クラス共通のデータは保存先から読む
          string commonObjectData = Path.CombinePath(
             true,
-            InitializePresentation.TempDataPath,
+            InitializePresentation.DataSavePath,
             "class0",
             this.BookSettingData.BookDirectoryName,
             "note",

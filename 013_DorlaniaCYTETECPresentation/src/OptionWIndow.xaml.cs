@@ -124,6 +124,11 @@ namespace Dorlania.CYTETEC.Presentation
             // buttonClose_Click.
             if (this.Owner != null)
             {
+                // 取り込みや保存先の変更でクラスリストが変わるので、クラスの一覧を読み直す
+                if (this.Owner is SelectClassWindow)
+                {
+                    ((SelectClassWindow)this.Owner).CheckClassListFile();
+                }
                 this.Owner.Activate();
                 this.Owner.IsEnabled = true;
             }
@@ -286,7 +291,9 @@ namespace Dorlania.CYTETEC.Presentation
                 {
                     // The text view and other-settings checks are separate ifs, so both prompts
                     // can appear one after the other on a single click.
-                    if (this.checkEditTextViewOption())
+                    // A tab's controls hold the settings only while it is loaded (shown); a tab
+                    // never shown still has the markup's values, which are not edits.
+                    if (this.uCTextViewOption.IsLoaded && this.checkEditTextViewOption())
                     {
                         MessageBoxResult result = MessageBoxEx.Show(this, "テキストビューの設定で変更した内容が保存されていません。\n\n変更内容を保存しますか？\n\n(いいえを選択すると変更を保存しません)", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
                         if (result == MessageBoxResult.Yes)
@@ -314,7 +321,7 @@ namespace Dorlania.CYTETEC.Presentation
                         }
                     }
 
-                    if (this.checkEditEtcOption())
+                    if (this.uCEtcOptionControl.IsLoaded && this.checkEditEtcOption())
                     {
                         MessageBoxResult result = MessageBoxEx.Show(this, "その他の設定で変更した内容が保存されていません。\n\n変更内容を保存しますか？\n\n(いいえを選択すると変更を保存しません)", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
                         if (result == MessageBoxResult.Yes)
