@@ -295,7 +295,8 @@ namespace Dorlania.CYTETEC.Presentation
         }
 
         /// <summary>
-        /// 書き込みの保存先（保存フォルダ\コンテンツ名\サブフォルダ\writing.isf）
+        /// 書き込みの保存先（保存フォルダ\コンテンツのフォルダ名\サブフォルダ\writing.isf）
+        /// HTML5コンテンツはどれも viewer.xhtml なので、ContentsScene と同じくフォルダ名で分ける
         /// </summary>
         private string getWritingDataPath(string subFolderName)
         {
@@ -305,7 +306,7 @@ namespace Dorlania.CYTETEC.Presentation
                 return null;
             }
             return System.IO.Path.Combine(saveDirectory,
-                System.IO.Path.GetFileNameWithoutExtension(this.ContentViewWindow.Html5FilePath),
+                System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(this.ContentViewWindow.Html5FilePath)),
                 subFolderName ?? string.Empty,
                 Html5ModeList.WritingDataFileName);
         }

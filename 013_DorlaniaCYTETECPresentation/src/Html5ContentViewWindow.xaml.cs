@@ -98,6 +98,11 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private Window closeElementWindow;
 
+        /// <summary>
+        /// 開いているキャプチャ範囲の枠（開いていなければnull）
+        /// </summary>
+        private CaptureRegionFrameDialog captureRegionFrameDialog;
+
         #endregion
 
         /// <summary>
@@ -477,6 +482,9 @@ namespace Dorlania.CYTETEC.Presentation
                 case Html5ModeList.ContentsCaptureMode:
                     this.capture();
                     break;
+                case Html5ModeList.CaptureRegionFrameSetting:
+                    this.changeCaptureRegionFrame();
+                    break;
                 case "Side":
                     this.side();
                     break;
@@ -493,15 +501,34 @@ namespace Dorlania.CYTETEC.Presentation
         }
 
         /// <summary>
-        /// 表示中のコンテンツ部分をキャプチャ画像として保存します
+        /// 表示中のコンテンツ部分（キャプチャ範囲の枠が開いていれば枠の内側）をキャプチャ画像として保存します
         /// </summary>
         private void capture()
         {
             var scene = this.CreateContentsScene();
-            Point point = this.borderContent.PointToScreen(new Point(0, 0));
-            Point corner = this.borderContent.PointToScreen(new Point(this.borderContent.ActualWidth, this.borderContent.ActualHeight));
+            FrameworkElement region = (this.captureRegionFrameDialog != null) ? (FrameworkElement)this.captureRegionFrameDialog.gridRegion : this.borderContent;
+            Point point = region.PointToScreen(new Point(0, 0));
+            Point corner = region.PointToScreen(new Point(region.ActualWidth, region.ActualHeight));
             scene.Capture(point, (int)(corner.X - point.X), (int)(corner.Y - point.Y));
             this.UCCaptureItem.textBlockPictureCount.Text = scene.CaptureCount.ToString();
+        }
+
+        /// <summary>
+        /// キャプチャ範囲の枠を開きます（開いていれば閉じます）
+        /// </summary>
+        private void changeCaptureRegionFrame()
+        {
+            if (this.captureRegionFrameDialog != null)
+            {
+                this.captureRegionFrameDialog.Close();
+                return;
+            }
+
+            this.captureRegionFrameDialog = new CaptureRegionFrameDialog();
+            // 書き込み用ウィンドウより前に出すため、その子ウィンドウにする
+            this.captureRegionFrameDialog.Owner = this.CanvasViewWindow;
+            this.captureRegionFrameDialog.Closed += (sender, e) => this.captureRegionFrameDialog = null;
+            this.captureRegionFrameDialog.Show();
         }
 
         /// <summary>

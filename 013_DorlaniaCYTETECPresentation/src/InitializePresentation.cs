@@ -30,6 +30,7 @@ using Attribute = Dorlania.CYTETEC.Presentation.Common.Xml.Attribute;
 using Directory = Dorlania.CYTETEC.Presentation.Common.IO.Directory;
 using File = System.IO.File;
 using Version = Dorlania.CYTETEC.Common.Shockwave.Version;
+using Html5ModeList = Dorlania.CYTETEC.Common.Html5.ConstMembers.Html5ModeList;
 
 
 namespace Dorlania.CYTETEC.Presentation
@@ -239,6 +240,11 @@ namespace Dorlania.CYTETEC.Presentation
 			get;
 			set;
 		}
+
+		/// <summary>
+		/// HTML5コンテンツのキャプチャ範囲の枠（CaptureRegionFrameDialog）の位置と大きさ（"左,上,幅,高さ"）を取得または設定します。
+		/// </summary>
+		public static string CaptureRegionFrame { get; set; }
 
 		/// <summary>
 		/// 画面の幅を取得または設定します。
@@ -1003,6 +1009,10 @@ namespace Dorlania.CYTETEC.Presentation
 					Attribute.WriteAttributeData(loadDocument, "isToolTipHidden", "value", IsToolTipHidden.ToString(), "False");
 					Attribute.WriteAttributeData(loadDocument, "isMouseCursorHidden", "value", IsMouseCursorHidden.ToString(), "False");
 					Attribute.WriteAttributeData(loadDocument, "BottomSlideMenuOpen", "value", IsBottomSlideMenuOpen.ToString(), "True");
+					if (!String.IsNullOrEmpty(CaptureRegionFrame))
+					{
+						Attribute.WriteAttributeData(loadDocument, "captureregionframe", Html5ModeList.CaptureRegionFrameSetting, CaptureRegionFrame);
+					}
 					// Saving settings also clears the bottom slide menu state held on the viewer
 					// window.
 					Html5ContentViewWindow.IsBottomSlideMenuShowing = null;
@@ -1236,6 +1246,9 @@ namespace Dorlania.CYTETEC.Presentation
 			{
 				IsMouseCursorHidden = false;
 			}
+
+			XmlElement captureRegionFrame = loadDocument.SelectSingleNode("//captureregionframe") as XmlElement;
+			CaptureRegionFrame = (captureRegionFrame != null) ? captureRegionFrame.GetAttribute(Html5ModeList.CaptureRegionFrameSetting) : null;
 
 			XmlElement bottomslidemenuopen = loadDocument.SelectSingleNode("//BottomSlideMenuOpen") as XmlElement;
 			// If the value is absent or unparsable, the true default is kept. The TryParse result

@@ -36,8 +36,8 @@ namespace Dorlania.CYTETEC.Presentation
         {
             InitializeComponent();
 
-            // Opened this way, the layout buttons are disabled: LayoutMode comes from gridSprInfo's
-            // PC button (or DB), and ImageListDocument stays null.
+            // Opened this way, the layout buttons are disabled, so LayoutMode can only be the DB
+            // button's mode (PrinTImageMode.DB, "PC"), and ImageListDocument stays null.
             this.stackPanelImport.IsEnabled = false;
             this.gridSprInfo.Visibility = Visibility.Visible;
 
@@ -86,7 +86,7 @@ namespace Dorlania.CYTETEC.Presentation
                 {
                     // Setting DialogResult closes the window only when it was opened with
                     // ShowDialog; LayoutMode then holds the button's Tag, for example "QA" or
-                    // "DB".
+                    // "PC".
                     this.DialogResult = true;
                 }
             }
