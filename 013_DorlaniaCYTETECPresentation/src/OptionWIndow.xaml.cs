@@ -204,7 +204,7 @@ namespace Dorlania.CYTETEC.Presentation
                     MessageBoxResult result = MessageBoxEx.Show(this, "クラスの管理で変更した内容が保存されていません。\n\n変更内容を保存しますか？\n\n(いいえを選択すると変更を保存しません)", MessageBoxButton.YesNoCancel, MessageBoxImage.Question, MessageBoxResult.Cancel);
                     if (result == MessageBoxResult.Yes)
                     {
-                        this.saveClassData(true);
+                        this.saveClassData(false);
                         this.IsClassChanged = false;
                     }
                     else if (result == MessageBoxResult.No)
