@@ -87,7 +87,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Statistics
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         unsafe public static extern void* EncodePointer(void* Ptr);
 
-        [DllImport(@"msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, EntryPoint = "")]
+        [DllImport(@"msvcr100.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, EntryPoint = "")]
         [SuppressUnmanagedCodeSecurity]
         unsafe internal static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
@@ -222,7 +222,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Statistics
         [SuppressUnmanagedCodeSecurity]
         unsafe internal static extern ATL.ag* ConstructCString(ATL.ag* p0, ATL.IAtlStringMgr* p1);
 
-        [DllImport(@"atls100.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, EntryPoint = "")]
+        [DllImport(@"mfc100u.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall, EntryPoint = "")]
         [SuppressUnmanagedCodeSecurity]
         unsafe internal static extern ATL.IAtlStringMgr* AfxGetStringManager();
 
@@ -309,7 +309,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Statistics
         [SuppressUnmanagedCodeSecurity]
         unsafe internal static extern sbyte* GetStringBuffer(ATL.ag* p0);
 
-        [DllImport(@"msvcr100.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, EntryPoint = "")]
+        [DllImport(@"MSVCP100.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.ThisCall, EntryPoint = "")]
         [SuppressUnmanagedCodeSecurity]
         unsafe internal static extern ATL.l* ConstructString(ATL.l* p0, sbyte p1, int p2);
 
