@@ -73,8 +73,8 @@ internal partial class Module1
     /// <summary>
     /// Border colors are 16-bit shorts on both sides of the boundary.
     /// </summary>
-    internal static unsafe short GetProblemNumberBorderColor(CPrintXMLControllerProxy* o) { return ((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_BottomBorderColor; }
-    internal static unsafe void SetProblemNumberBorderColor(CPrintXMLControllerProxy* o, short value) {((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_BottomBorderColor = value;}
+    internal static unsafe short GetProblemNumberBorderColor(CPrintXMLControllerProxy* o) { return ((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_LeftBorderColor; }
+    internal static unsafe void SetProblemNumberBorderColor(CPrintXMLControllerProxy* o, short value) {((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_LeftBorderColor = value;}
     internal static unsafe short GetProblemNumberTopBorderColor(CPrintXMLControllerProxy* o) { return ((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_TopBorderColor; }
     internal static unsafe void SetProblemNumberTopBorderColor(CPrintXMLControllerProxy* o, short value) {((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_TopBorderColor = value;}
     internal static unsafe short GetProblemNumberRightBorderColor(CPrintXMLControllerProxy* o) { return ((PrintController)bjs((n*)((IntPtr)o + 4))).PrintStyle_ProblemNumber_Border_RightBorderColor; }
