@@ -7,6 +7,6 @@ namespace Dorlania.CYTETEC.Common.FlashLoader.Exceptions
     {
         public FlashException() { }
         public FlashException(string message) : base(message) { }
-        public FlashException(string message, System.Exception inner) : base(message) { }
+        public FlashException(string message, System.Exception inner) : base(message, inner) { }
     }
 }
