@@ -118,6 +118,10 @@ namespace Dorlania.CYTETEC.Common.FlashLoader
         [System.Runtime.InteropServices.DllImportAttribute("user32.dll", EntryPoint = "PrintWindow", SetLastError = true)]
         [return: System.Runtime.InteropServices.MarshalAsAttribute(UnmanagedType.Bool)]
         static extern bool PrintWindow(IntPtr hwnd, IntPtr hDC, uint nFlags);
+
+        [System.Runtime.InteropServices.DllImportAttribute("gdi32.dll", EntryPoint = "DeleteObject")]
+        [return: System.Runtime.InteropServices.MarshalAsAttribute(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
         #endregion
 
@@ -528,11 +532,20 @@ namespace Dorlania.CYTETEC.Common.FlashLoader
             PrintWindow(this.AxShockwaveFlashContent.Handle, g.GetHdc(), 0);
             g.ReleaseHdc();
             g.Flush();
-            BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                            bmp.GetHbitmap(),
+            IntPtr hBitmap = bmp.GetHbitmap();
+            BitmapSource bs;
+            try
+            {
+                bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                            hBitmap,
                             IntPtr.Zero,
                             Int32Rect.Empty,
                             BitmapSizeOptions.FromEmptyOptions());
+            }
+            finally
+            {
+                DeleteObject(hBitmap);
+            }
             // Freezing makes the snapshot immutable and usable from other threads.
             bs.Freeze();
             bmp.Dispose();
