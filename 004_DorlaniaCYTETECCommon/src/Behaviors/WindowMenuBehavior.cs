@@ -98,10 +98,10 @@ namespace Dorlania.CYTETEC.Common.Behaviors {
             // Before SourceInitialized the window has no HWND, so WindowInteropHelper.Handle would
             // be zero and the style change would be lost; the change is deferred until the native
             // window exists.
-            if (window.IsInitialized) {
+            if (new WindowInteropHelper(window).Handle != IntPtr.Zero) {
                 changeWindowStyle(window, e);
             } else {
-                // One lambda is added per property change made before initialization; each
+                // One lambda is added per property change made before the handle exists; each
                 // captures its own e, so all of them run once the handle exists.
                 window.SourceInitialized += (obj, args) => {
                     changeWindowStyle(window, e);
