@@ -80,6 +80,7 @@ namespace Dorlania.CYTETEC.Common.Xml
 						// Deeper levels always receive false, so isTopOnly only has an effect on
 						// the first level.
 						AddAttributeIdData(childNode.ChildNodes, attName, id, false);
+						id += childNode.SelectNodes(".//*").Count;
 					}
 				}
 			}
@@ -169,9 +170,9 @@ namespace Dorlania.CYTETEC.Common.Xml
 					// 子ノードの子ノードリスト取得
 					if (tempChildNode.HasChildNodes)
 					{
-						// Children receive the copied value and not the attribute name, so below
-						// the first level the lookup uses that value as an attribute name.
-						JoinAttributeData(tempChildNode.ChildNodes, targetAttributeName, strCopy, isFront, betweenInsertString, frontInsertString, backInsertString);
+						// Children receive the copy attribute name, so every level looks up
+						// the same attribute.
+						JoinAttributeData(tempChildNode.ChildNodes, targetAttributeName, copyAttributeName, isFront, betweenInsertString, frontInsertString, backInsertString);
 					}
 				}
 			}
@@ -202,9 +203,8 @@ namespace Dorlania.CYTETEC.Common.Xml
 					// 子ノードの子ノードリスト取得
 					if (tempChildNode.HasChildNodes)
 					{
-						// As in JoinAttributeData, the copied value is passed down where an
-						// attribute name is expected.
-						CopyAttributeData(tempChildNode.ChildNodes, targetAttributeName, strCopy);
+						// As in JoinAttributeData, the copy attribute name is passed down.
+						CopyAttributeData(tempChildNode.ChildNodes, targetAttributeName, copyAttributeName);
 					}
 				}
 			}
