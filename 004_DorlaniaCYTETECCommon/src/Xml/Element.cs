@@ -20,9 +20,9 @@ namespace Dorlania.CYTETEC.Common.Xml
 			}
 			try
 			{
-				// The entire query is entity-escaped before it is evaluated, so quotes inside the
-				// query text become entities as well.
-				string targetValue = ConvertEscapeString(SearchQuery);
+				// The query is evaluated as given, so quotes inside the
+				// query text keep their XPath meaning.
+				string targetValue = SearchQuery;
 				returnElement = targetElement.SelectSingleNode(targetValue) as XmlElement;
 			}
 			catch
