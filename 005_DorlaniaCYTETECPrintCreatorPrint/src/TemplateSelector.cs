@@ -42,7 +42,7 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls
                 {
                     return "";
                 }
-				return ext.Remove(ext.Length - 1);
+				return ext.Remove(0, 1);
 			}
 			return "";
 		}
