@@ -254,12 +254,13 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                     }
 
                     // 総クラス数もインクリメント。
-                    string elementCount = string.Format("{0}", layoutTypeNode.ChildNodes.Count);
+                    string elementCount = string.Format("{0}",
+                        layoutTypeNode.SelectNodes(string.Format("{0}[@{1}]", StrElemClass, StrAttrNumber)).Count);
 
                     // 総クラス数の更新
                     XmlElement rootElem = (XmlElement)rootNode;
-                    // totalclasscount is taken from the child count of the layout just updated and
-                    // written on the root.
+                    // totalclasscount is taken from the count of numbered Class elements of the layout
+                    // just updated and written on the root.
                     rootElem.RemoveAttribute(StrAttrTotalClassCount);
                     rootElem.SetAttribute(StrAttrTotalClassCount, elementCount);
 
@@ -274,6 +275,7 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                 catch (System.Exception e)
                 {
                     this.errorMessage = e.Message;
+                    result = CodeError;
                 }
             }
 
@@ -440,7 +442,7 @@ namespace Dorlania.CYTETEC.Common.SprOperator
         {
             int pageCount = 0;
 
-            if (layoutTypeInfoList.Count > 0 && !string.IsNullOrEmpty(LayoutType))
+            if (layoutTypeInfoList != null && layoutTypeInfoList.Count > 0 && !string.IsNullOrEmpty(LayoutType))
             {
                 try
                 {
