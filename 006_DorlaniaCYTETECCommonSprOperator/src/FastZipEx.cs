@@ -72,6 +72,7 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                         }
                         else if (Directory.Exists(path))//これ以前に判断しているので、フォルダのみ。
                         {
+                            entry = new ZipEntry(transform.TransformDirectory(path));
                             DirectoryInfo info = new DirectoryInfo(path);
                             entry.DateTime = info.LastAccessTime;
                             entry.ExternalFileAttributes = (int)(info.Attributes);
