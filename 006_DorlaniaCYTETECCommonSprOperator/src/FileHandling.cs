@@ -12,20 +12,19 @@ namespace Dorlania.CYTETEC.Common.SprOperator
         /// <param name="bCopySubFolders">[in] true:サブディレクトリもコピー対象。false:指定されたディレクトリのみ</param>
         public static void FolderCopy(string SrcFolder, string DstFolder, bool bCopySubFolders)
         {
-            // Any failure is swallowed, which can leave a partly copied tree behind.
+            // A missing source copies nothing; any other failure is passed on to the caller, which
+            // can leave a partly copied tree behind.
             try
             {
                 DirectoryInfo srcDirectoryInfo = new DirectoryInfo(SrcFolder);
-
-                // A missing source already throws here. The exception is swallowed, so the call
-                // returns without copying either way.
-                DirectoryInfo[] subFolders = srcDirectoryInfo.GetDirectories();
 
                 // コピー元が存在しない場合はコピー不可につき何もしない
                 if (!srcDirectoryInfo.Exists)
                 {
                     return;
                 }
+
+                DirectoryInfo[] subFolders = srcDirectoryInfo.GetDirectories();
 
                 // コピー先のディレクトリがなければ作成する
                 if (!Directory.Exists(DstFolder))
@@ -54,6 +53,7 @@ namespace Dorlania.CYTETEC.Common.SprOperator
             }
             catch
             {
+                throw;
             }
         }
     }
