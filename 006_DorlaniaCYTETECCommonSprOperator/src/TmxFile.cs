@@ -132,7 +132,18 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                 {
                     zip.Password = "ZIP_PASSWORD";
                     zip.BeginUpdate();
-                    zip.AddDirectory(zipDirectoryPath.FullName);
+                    foreach (string filePath in System.IO.Directory.GetFiles(zipDirectoryPath.FullName, "*", SearchOption.AllDirectories))
+                    {
+                        string fileExtension = Path.GetExtension(filePath);
+                        if (string.Equals(fileExtension, ".tmesec", StringComparison.CurrentCultureIgnoreCase) ||
+                            string.Equals(fileExtension, ".tmcsec", StringComparison.CurrentCultureIgnoreCase))
+                        {
+                            continue;
+                        }
+                        string entryName = filePath.Substring(zipDirectoryPath.FullName.Length)
+                            .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                        zip.Add(filePath, entryName);
+                    }
                     foreach (ZipEntry entry in zip)
                     {
                         // Only the extension is compared, ignoring case.
