@@ -434,7 +434,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
 
             //ファイル取得
-            if (this.uCFlashControl.EmulationExecutionMode)
+            if (this.uCFlashControl.EmulationExecutionMode && this.PaperImageDataPath != null)
             {
                 // Emulation mode reads pages from the image archive and normal mode from the book
                 // archive, and both extract into the same temp folder. The paths are passed by ref
