@@ -93,7 +93,7 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader
                 return "\"" + column.Replace("\"", "\"\"") + "\"";
             }
 
-            if (column.Contains(" ") || column.Contains(","))
+            if (column.Contains(" ") || column.Contains(",") || column.Contains("\r") || column.Contains("\n"))
             {
                 return "\"" + column + "\"";
             }
