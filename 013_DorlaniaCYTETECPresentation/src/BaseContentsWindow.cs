@@ -188,12 +188,13 @@ namespace Dorlania.CYTETEC.Presentation
                 MenuControl.VisibleControlFromName("buttonComparison", Visibility.Visible);
             }
 
-            // Close() does not stop this handler, so prepareData still runs afterwards and reads
-            // MenuControl; the message only tells the user about the failure.
+            // Close() does not stop this handler by itself, so the handler returns right after it
+            // and prepareData never reads a missing MenuControl.
             if (MenuControl == null)
             {
                 MessageBoxEx.Show(this, "メニュー情報の読み込みに失敗しました。", MessageBoxButton.OK, MessageBoxImage.Exclamation, MessageBoxResult.Cancel, "OK", "はい", "いいえ", "キャンセル", string.Empty);
                 Close();
+                return;
             }
 
             prepareData();
