@@ -326,6 +326,7 @@ namespace Dorlania.CYTETEC.Presentation
 			if (File.Exists(ImagePath))
 			{
 				this.ImageList.Items.Add(new UCCheckImage(this, string.Format("{0}", ImagePath)));
+				this.captureImageFolderInfo.ImageFilePathList.Add(ImagePath);
 			}
 		}
 

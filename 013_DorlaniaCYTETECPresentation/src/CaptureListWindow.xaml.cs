@@ -246,6 +246,7 @@ namespace Dorlania.CYTETEC.Presentation
             if (File.Exists(ImagePath))
             {
                 ImageList.Items.Add(new UCCheckImage(this, string.Format("{0}", ImagePath)));
+                this.captureImageFolderInfo.ImageFilePathList.Add(ImagePath);
             }
         }
 
