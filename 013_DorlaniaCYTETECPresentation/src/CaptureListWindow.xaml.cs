@@ -165,6 +165,7 @@ namespace Dorlania.CYTETEC.Presentation
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Image sources are cleared before the items are dropped.
+            if (ImageList == null) { return; }
             for (int i = ImageList.Items.Count - 1; i >= 0; i--)
             {
                 UCCheckImage uc = ImageList.Items[i] as UCCheckImage;
