@@ -679,6 +679,7 @@ namespace Dorlania.CYTETEC.Presentation
                                     if (ownerPresenWindow == null)
                                     {
                                         MessageBoxEx.Show(this, "新しい画面を開く際にエラーが発生しました。");
+                                        this.IsEnabled = true;
                                         return;//データの保存をしない
                                     }
 
@@ -702,6 +703,7 @@ namespace Dorlania.CYTETEC.Presentation
                                         if (!ownerPresenWindow.SaveXmlData())
                                         {
                                             MessageBoxEx.Show(this, "プレゼンテーションの保存に失敗しました。");
+                                            this.IsEnabled = true;
 
                                             return;//データの保存をしない
                                         }
