@@ -429,6 +429,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book
                                             // attach to, it is replaced by this linked book's
                                             // file, so earlier merged entries are dropped.
                                             createSettingData.LinkListFileData.Load(linkFilePath);
+                                            break;
                                         }
                                     }
                                 }
@@ -814,12 +815,17 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book
                 }
 
                 // The temp-only folders are cleared from the parent of the class's work folder
-                // before copying; when that fails nothing is copied, yet true is still returned.
+                // before copying; when that fails nothing is copied and false is returned.
                 if (Common.IO.Directory.DeleteDirectories(dataDI.Parent, "PrinTImage", "book", "link", "OriginalBoard"))
                 {
                     Common.IO.Directory.CopyDirectory(dataDI, di);
                     // Attributes are cleared on the copied files after the copy.
                     Common.IO.Directory.RemoveAttribute(di);
+                }
+                else
+                {
+                    Classes.MessageBoxEx.Show(null, "保存に失敗しました。\n\n保存先のファイル・フォルダーが開かれている可能性があります", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return false;
                 }
                 return true;
             }
