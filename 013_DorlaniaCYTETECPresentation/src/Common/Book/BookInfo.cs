@@ -224,9 +224,11 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
                 // The copy is made beside the file before any change and deleted on both success
                 // and failure, so a leftover copy means the process stopped partway through.
                 string exceptionFilename = Ik.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
+                bool copied = false;
 
                 try {
                     wFi.CopyTo(exceptionFilename, true);
+                    copied = true;
 
                     XmlDocument wXD = new XmlDocument();
                     wXD.XmlResolver = null;
@@ -251,7 +253,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
                     // Text in a bookinfo element uses the same comma format as the attribute, and
                     // the element is replaced by a bookid element holding the id.
                     XmlNodeList bookInfoElementList = wXD.SelectNodes("//bookinfo");
-                    foreach (XmlElement bookInfoElement in bookInfoElementList) {
+                    foreach (XmlElement bookInfoElement in bookInfoElementList.Cast<XmlElement>().ToList()) {
                         BookInfo bookInfo = GetBookIdFromBookInfo(bookInfoElement.InnerText);
                         if (bookInfo != null) {
                             XmlElement bookIdElement = wXD.CreateElement("bookid");
@@ -269,6 +271,9 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
                 catch {
                     if (File.Exists(exceptionFilename)) {
                         try {
+                            if (copied) {
+                                File.Copy(exceptionFilename, wFi.FullName, true);
+                            }
                             File.Delete(exceptionFilename);
                         }
                         catch {
@@ -296,9 +301,11 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
             }
             else {
                 string exceptionFilename = Ik.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
+                bool copied = false;
 
                 try {
                     wFi.CopyTo(exceptionFilename, true);
+                    copied = true;
 
                     XmlDocument wXD = new XmlDocument();
                     wXD.XmlResolver = null;
@@ -328,6 +335,9 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
                 catch {
                     if (File.Exists(exceptionFilename)) {
                         try {
+                            if (copied) {
+                                File.Copy(exceptionFilename, wFi.FullName, true);
+                            }
                             File.Delete(exceptionFilename);
                         }
                         catch {
