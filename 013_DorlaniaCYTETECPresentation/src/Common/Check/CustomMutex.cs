@@ -65,7 +65,17 @@ namespace Dorlania.CYTETEC.Presentation.Common.Check
                     System.Threading.Thread.Sleep(1000);
 
                     Mutex cmutex = new Mutex(false, mutexName);
-                    if (cmutex.WaitOne(0, false))
+                    bool owned;
+                    try
+                    {
+                        owned = cmutex.WaitOne(0, false);
+                    }
+                    catch (AbandonedMutexException)
+                    {
+                        // The killed copy left the mutex abandoned; ownership passes to this thread.
+                        owned = true;
+                    }
+                    if (owned)
                     {
                         return cmutex;
                     }
