@@ -11,6 +11,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Check
         /// The field order and sizes follow the native OSVERSIONINFOEX layout that RtlGetVersion
         /// fills in place. Reordering or resizing any field shifts every field after it.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct OSVERSIONINFOEX
         {
             public uint dwOSVersionInfoSize;
