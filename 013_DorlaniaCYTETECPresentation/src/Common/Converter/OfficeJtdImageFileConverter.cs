@@ -560,13 +560,14 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
                 // consecutive pages of equal size reuse and re-render into the same bitmap. Pixel
                 // size and DPI are both multiplied by multipleDpiDoc, e.g. a 816x1056 page at 96
                 // DPI becomes a 1632x2112 bitmap at 192 DPI.
-                bitmap = new RenderTargetBitmap((int)(page.Size.Width) * this.multipleDpiDoc,
-                  (int)(page.Size.Height) * this.multipleDpiDoc, this.xDpi * this.multipleDpiDoc,
+                bitmap = new RenderTargetBitmap((int)(page.Size.Width * this.xDpi / 96.0) * this.multipleDpiDoc,
+                  (int)(page.Size.Height * this.yDpi / 96.0) * this.multipleDpiDoc, this.xDpi * this.multipleDpiDoc,
                   this.yDpi * this.multipleDpiDoc, PixelFormats.Pbgra32);
                 prevPageWidth = (int)page.Size.Width;
                 prevPageHeight = (int)page.Size.Height;
               }
 
+              bitmap.Clear();
               bitmap.Render(page.Visual);
 
               // Page files are numbered from 1 and padded to three digits, so page index 0 becomes
