@@ -29,11 +29,11 @@ namespace Dorlania.CYTETEC.Presentation.Common.Converter
 			if (mixedCell == null)
 				return itemString;
 
-			// Casting each child to XmlElement throws if the header contains text or comment
-			// nodes.
-			foreach (XmlElement itemElement in mixedCell)
+			// Only element children are counted; text or comment
+			// nodes are skipped.
+			foreach (XmlNode itemElement in mixedCell)
 			{
-				if (itemElement.Name == "item")
+				if (itemElement.NodeType == XmlNodeType.Element && itemElement.Name == "item")
 					itemCount++;
 			}
 
