@@ -667,7 +667,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.IO
 				// Both paths are made absolute and lower-cased so that relative forms and letter
 				// case do not affect the match.
 				string compairObjectStr = Path.GetFullPath(ObjectPath).ToLower();
-				string compairedObjectStr = Path.GetFullPath(MainDirectoryPath).ToLower();
+				string compairedObjectStr = Path.GetDirectoryName(Path.Combine(Path.GetFullPath(MainDirectoryPath), "_")).ToLower();
 
 				//チェック対象のパスがファイルだったらディレクトリだけのパスにする
 				//対象がファイル→対象がディレクトリだった場合は同一のパスになり、エラーになられた場合を防ぐため
