@@ -195,9 +195,8 @@ namespace Dorlania.CYTETEC.Presentation.Common.Media
         {
             if (!string.IsNullOrEmpty(id))
             {
-                // The XPath uses nowPlayingID, not the id argument, so it looks up the element
-                // that is current.
-                var xPath = "//text[@id='" + nowPlayingID + "']";
+                // The XPath uses the id argument, so it looks up the requested element.
+                var xPath = "//text[@id='" + id + "']";
                 var imgElement = xmlData.SelectSingleNode(xPath) as XmlElement;
 
                 playTextView(imgElement);
@@ -334,8 +333,8 @@ namespace Dorlania.CYTETEC.Presentation.Common.Media
         {
             if (isMediaChanged)
             {
-                // The fourth argument passes IsMute as the seek flag.
-                GotoAndPlay(playAudioStatus.StartTime, playAudioStatus.EndTime, playAudioStatus.IsPlay, playAudioStatus.IsMute);
+                // The fourth argument seeks to the sentence start now that the media has loaded.
+                GotoAndPlay(playAudioStatus.StartTime, playAudioStatus.EndTime, playAudioStatus.IsPlay, true);
             }
             isMediaChanged = false;
         }
