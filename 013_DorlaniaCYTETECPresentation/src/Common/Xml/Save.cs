@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 
 namespace Dorlania.CYTETEC.Presentation.Common.Xml
@@ -174,8 +175,9 @@ namespace Dorlania.CYTETEC.Presentation.Common.Xml
                 if (docModeNode != null)
                 {
                     // Every page with the same file name is removed, so duplicates collapse to the
-                    // single new page.
-                    var oldPages = docModeNode.SelectNodes("page[@filename='" + imagefileName + "']");
+                    // single new page. The name goes between double quotes, as in
+                    // TmxImageWindow.getObjectData, so an apostrophe in it keeps the XPath valid.
+                    var oldPages = docModeNode.SelectNodes("page[@filename=\"" + imagefileName + "\"]");
 
                     if (oldPages.Count > 0)
                     {
@@ -328,7 +330,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Xml
 
                 // The leading // searches the whole owner document, not only saveNode.
                 var nodes = saveNode.SelectNodes("//objectname[text()='Material']/parent::item/filepath");
-                foreach (XmlElement node in nodes)
+                foreach (XmlElement node in nodes.Cast<XmlElement>().ToList())
                 {
                     var filepath = node.GetAttribute("value");
 
