@@ -183,6 +183,10 @@ namespace Dorlania.CYTETEC.Presentation
                 catch
                 {
                     MessageBoxEx.Show(this, "書籍の一覧の取得に失敗しました。", MessageBoxButton.OK, MessageBoxImage.Warning, MessageBoxResult.Cancel, "OK");
+                    if (copyMode)
+                    {
+                        this.NewItem = true;
+                    }
                     return;
                 }
 
@@ -705,7 +709,7 @@ namespace Dorlania.CYTETEC.Presentation
         {
             if (polygonData.Count > 1)
             {
-                int StartX = 1000, StartY = 1000, EndX = 0, EndY = 0;
+                int StartX = int.MaxValue, StartY = int.MaxValue, EndX = 0, EndY = 0;
                 foreach (var data in polygonData)
                 {
                     if (StartX > data.Coordinate.X)
