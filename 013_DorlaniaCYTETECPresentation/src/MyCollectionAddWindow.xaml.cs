@@ -174,6 +174,7 @@ namespace Dorlania.CYTETEC.Presentation
                         // Only Window_Loaded reads this flag. It closes the window there, because
                         // a constructor cannot cancel the showing.
                         this.isError = true;
+                        return;
                     }
                 }
 
