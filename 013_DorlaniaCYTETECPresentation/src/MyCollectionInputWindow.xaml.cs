@@ -101,9 +101,9 @@ namespace Dorlania.CYTETEC.Presentation {
                 // Nodes come from a clone, so moving them into createRelationElement does not
                 // detach them from the real item.
                 XmlNodeList relatedPage = cloneSelectedElement.SelectNodes("relatedpage");
-                foreach (XmlNode node in relatedPage) {
-                    // Appending moves each node out of the clone; the list is live, so iteration
-                    // relies on SelectNodes returning a snapshot list.
+                foreach (XmlNode node in relatedPage.Cast<XmlNode>().ToList()) {
+                    // Appending moves each node out of the clone; the nodes are copied into a list
+                    // first so moving them does not end the iteration.
                     this.createRelationElement.AppendChild(node);
                 }
             }
@@ -392,7 +392,7 @@ namespace Dorlania.CYTETEC.Presentation {
             // Existing relatedpage children are removed and replaced by the working list, so
             // deletions made in the dialog take effect.
             try {
-                foreach (XmlNode node in relatedPage) {
+                foreach (XmlNode node in relatedPage.Cast<XmlNode>().ToList()) {
                     relationItem.RemoveChild(node);
                 }
 
