@@ -672,6 +672,10 @@ namespace Dorlania.CYTETEC.Presentation
         /// <param name="e">イベントのデータ</param>
         private void MyCollectionTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (e.NewValue == null && this.listBoxRoot.SelectedItem != null)
+            {
+                return;
+            }
             // 一覧側が選択されている時
             if (this.listBoxRoot.SelectedItem != null)
             {

@@ -314,6 +314,10 @@ namespace Dorlania.CYTETEC.Presentation
 
         private void MyCollectionTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (e.NewValue == null && listBoxRoot.SelectedItem != null)
+            {
+                return;
+            }
             // The list is refreshed for the new folder before the root-selection state is undone
             // below.
             myCollectionClass.UpdateListView();
