@@ -156,11 +156,12 @@ namespace Dorlania.CYTETEC.Presentation
         /// <param name="e">イベント起動</param>
         private void MyCollectionTree_Loaded(object sender, RoutedEventArgs e)
         {
-            // Close is requested but the method does not return. The page lookup below still runs
+            // Close is requested and the method returns, so the page lookup below does not run
             // while the window is closing.
             if (this.isError)
             {
                 this.Close();
+                return;
             }
             // 親ウィンドウがプレゼンウィンドウの場合、表示中のページ番号を取得する
             if (this.bookSettingData != null && Owner is PresenWindow)
