@@ -143,10 +143,12 @@ namespace Dorlania.CYTETEC.Presentation
                   // The button Tag holds a relative spread offset, for example -1 or +1, which is
                   // added to the spread that contains nowPage.
                   int nextSpreadNo = Page.GetSpreadNo(BookSettingData.FileListDocument, nowPage) + spreadNo;
-                  movePage(nextSpreadNo, true);
-                  // isDataLoaded is cleared after each move so further clicks are ignored until
-                  // Flash raises DataLoadComplete. If movePage fails, the flag stays false.
-                  isDataLoaded = false;
+                  // isDataLoaded is cleared after each successful move so further clicks are ignored
+                  // until Flash raises DataLoadComplete. If movePage fails, the flag stays true.
+                  if (movePage(nextSpreadNo, true))
+                  {
+                     isDataLoaded = false;
+                  }
                }
             }
          }
