@@ -331,8 +331,8 @@ namespace Dorlania.CYTETEC.Presentation
                         else if (result == MessageBoxResult.No)
                         {
                             // "No" puts every control back from the stored InitializePresentation
-                            // values. checkBoxColor is not restored here even though
-                            // checkEditEtcOption compares it.
+                            // values, including checkBoxColor, which checkEditEtcOption also
+                            // compares.
                             if (InitializePresentation.MenuBarPosition == "Left")
                             {
                                 this.uCEtcOptionControl.radioButtonMenuLeft.IsChecked = true;
@@ -343,6 +343,7 @@ namespace Dorlania.CYTETEC.Presentation
                             }
                             this.uCEtcOptionControl.checkBoxDorlaniaBlind.IsChecked = InitializePresentation.DorlaniaBlind;
                             this.uCEtcOptionControl.checkBoxVisibleClass.IsChecked = InitializePresentation.VisibleClassWindow;
+                            this.uCEtcOptionControl.checkBoxColor.IsChecked = InitializePresentation.GlobalColorMode;
                             this.uCEtcOptionControl.checkBoxToolTip.IsChecked = InitializePresentation.IsToolTipHidden;
                             this.uCEtcOptionControl.checkBoxMouseOff.IsChecked = InitializePresentation.IsMouseCursorHidden;
                             this.uCEtcOptionControl.checkBoxBottomSlideMenuOpen.IsChecked = InitializePresentation.IsBottomSlideMenuOpen;
@@ -847,13 +848,13 @@ namespace Dorlania.CYTETEC.Presentation
         {
             // Font sizes are compared after truncating to int, matching how setTextViewOption
             // stores them, so a slider position with a fraction is not a change. Leading is
-            // compared without truncation, so a fraction there always counts as a change.
+            // truncated the same way.
             if (InitializePresentation.GlobalTextSize != (int)this.uCTextViewOption.sliderFontSizeE.Value)
             {
                 return true;
             }
 
-            if (InitializePresentation.GlobalTextLeading != this.uCTextViewOption.slideLeadingE.Value)
+            if (InitializePresentation.GlobalTextLeading != (int)this.uCTextViewOption.slideLeadingE.Value)
             {
                 return true;
             }
@@ -863,7 +864,7 @@ namespace Dorlania.CYTETEC.Presentation
                 return true;
             }
 
-            if (InitializePresentation.GlobalVerticalTextLeading != this.uCTextViewOption.slideLeadingJ.Value)
+            if (InitializePresentation.GlobalVerticalTextLeading != (int)this.uCTextViewOption.slideLeadingJ.Value)
             {
                 return true;
             }
