@@ -212,8 +212,8 @@ namespace Dorlania.CYTETEC.Presentation
         {
             // 一時用途でのファイル名
             string resultImagePath = string.Empty;            
-            // File.Copy here does not overwrite, so a second run into the same work or output
-            // folder throws once 0.png or a numbered icon already exists there.
+            // Copies into the work folder do not overwrite, so a second run into the same work
+            // folder throws once 0.png already exists there; copies to the output folder overwrite.
             string workOrgImagePath = System.IO.Path.Combine(workFolderPath, "0.png");
             string outputImageFileName = string.Empty;
             
@@ -221,7 +221,7 @@ namespace Dorlania.CYTETEC.Presentation
             
             // ゼロ回答アイコンファイルを出力先にコピー
             outputImageFileName = System.IO.Path.Combine(outputFolderPath, System.IO.Path.GetFileName(workOrgImagePath));
-            System.IO.File.Copy(workOrgImagePath, outputImageFileName);                    
+            System.IO.File.Copy(workOrgImagePath, outputImageFileName, true);                    
             string existingPath;
             // An existing entry is kept, so the dictionary keeps the paths from the first run.
             if (!CaptureIconsDictionary.TryGetValue(0, out existingPath))
@@ -246,7 +246,7 @@ namespace Dorlania.CYTETEC.Presentation
                     Color.Red, new Font("Arial", 9), Brushes.White);
 
                 // 描画したPNG画像を出力先にコピー
-                System.IO.File.Copy(resultImagePath, outputImageFileName);
+                System.IO.File.Copy(resultImagePath, outputImageFileName, true);
                 
                 // 配列番号にその数のパスを書き込む
                 if (!CaptureIconsDictionary.TryGetValue(i, out existingPath))
