@@ -2028,6 +2028,10 @@ namespace Dorlania.CYTETEC.Presentation
             switch (e.Key)
             {
                 case Key.F3:
+                    if (ChangeMenuPanelLeft == null || ChangeMenuPanelRight == null)
+                    {
+                        break;
+                    }
                     if (MenuLeftPosition == true)
                     {
                         ChangeMenuPanelLeft.ButtonMenuMove_Click(null, null);
