@@ -564,7 +564,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else
             {
-                e.Cancel = true;
+                e.Cancel = !this.isError;
             }
         }
 
