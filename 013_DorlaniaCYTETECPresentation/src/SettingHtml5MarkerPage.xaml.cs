@@ -225,8 +225,9 @@ namespace Dorlania.CYTETEC.Presentation {
         void colorChecked(object sender, SelectionChangedEventArgs e) {
             if (e.Source is ListBox) {
                 ListBoxItem listBoxItem = ((ListBox)e.Source).SelectedItem as ListBoxItem;
-                // SelectedItem is null when the selection is cleared, and this line then throws
-                // outside the try block.
+                // SelectedItem is null when the selection is cleared, and the handler then
+                // leaves the color as it is.
+                if (listBoxItem == null) return;
                 nowMarkerColor = listBoxItem.Tag.ToString();
                 if (string.IsNullOrEmpty(nowMarkerColor)) nowMarkerColor = "0x000000";
                 try {
