@@ -237,7 +237,11 @@ namespace Dorlania.CYTETEC.Presentation
             if (e.Source is ListBox)
             {
                 ListBoxItem item = ((ListBox)e.Source).SelectedItem as ListBoxItem;
-                // If nothing is selected, item is null and this throws before the try block.
+                // If nothing is selected, item is null and there is nothing to apply.
+                if (item == null)
+                {
+                    return;
+                }
                 nowPenColor = item.Tag.ToString();
                 if (string.IsNullOrEmpty(nowPenColor))
                 {
