@@ -204,6 +204,7 @@ namespace Dorlania.CYTETEC.Presentation
 				// Clearing the line style selection fires styleChecked with no selected item,
 				// which it ignores.
 				this.UCLineStyleMarkerStyle.listBoxLineStyle.SelectedIndex = -1;
+				nowMarkerStyle = "EraserMode";
 			}
 		}
 
