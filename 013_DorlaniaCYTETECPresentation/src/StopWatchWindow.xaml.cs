@@ -255,7 +255,7 @@ namespace Dorlania.CYTETEC.Presentation
                         this.button_stop.Visibility = Visibility.Collapsed;
                         this.button_start.Visibility = Visibility.Visible;
                     }
-                    this.messageTimeStopWatch.Text = display_time.ToString(@"mm\:ss\.ff");
+                    this.messageTimeStopWatch.Text = String.Format(timerFormat, (int)display_time.TotalMinutes, display_time.Seconds, display_time.Milliseconds / 10);
                 }
                 else if (mode == Mode.Timer)
                 {
