@@ -472,6 +472,7 @@ namespace Dorlania.CYTETEC.Presentation
         private void stopMedia()
         {
             this.UCmPlayer.StopMedia();
+            nowPlayingID = null;
             this.FlashControl.CallFunction("ClearTextColor");
             this.UCmPlayer.dockPanelSlider.IsEnabled = true;
             this.UCmPlayer.ResetPlayTime();
