@@ -96,7 +96,11 @@ namespace Dorlania.CYTETEC.Presentation
         protected override void Window_Loaded(object sender, RoutedEventArgs e)
         {
             this.UCmPlayer.Visibility = Visibility.Visible;
-            this.transformXml();
+            try {
+                this.transformXml();
+            } catch {
+                this.isError = true;
+            }
             this.setFirstTextElementData();
 
             base.Window_Loaded(sender, e);
