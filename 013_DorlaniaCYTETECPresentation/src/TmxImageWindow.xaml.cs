@@ -98,10 +98,10 @@ namespace Dorlania.CYTETEC.Presentation
         }
         protected override System.Xml.XmlNode getObjectData(System.Xml.XmlNode modeNode)
         {
-            // "//" searches from the document root, not under modeNode. nowImageName is inserted
+            // ".//" searches under modeNode only. nowImageName is inserted
             // between double quotes as is, so a name containing a double quote breaks the
             // expression.
-            return modeNode.SelectSingleNode("//page[@filename=\"" + this.nowImageName + "\"]");
+            return modeNode.SelectSingleNode(".//page[@filename=\"" + this.nowImageName + "\"]");
         }
         protected override void keyHook_KeyboardHooked(object sender, Dorlania.CYTETEC.Common.KeyBoard.KeyboardHookedEventArgs e)
         {
