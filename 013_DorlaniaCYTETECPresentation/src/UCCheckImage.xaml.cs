@@ -42,7 +42,10 @@ namespace Dorlania.CYTETEC.Presentation
                 // displayed thumbnail does not depend on this file afterwards.
                 using (FileStream objStream = new FileStream(this.imagePath, FileMode.Open, FileAccess.Read))
                 {
-                    img = DrawingImage.FromStream(objStream);
+                    using (DrawingImage loaded = DrawingImage.FromStream(objStream))
+                    {
+                        img = new System.Drawing.Bitmap(loaded);
+                    }
                     objStream.Close();
                 }
 
