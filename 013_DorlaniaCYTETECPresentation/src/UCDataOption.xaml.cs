@@ -275,11 +275,11 @@ namespace Dorlania.CYTETEC.Presentation
       if (saveFileDialog.ShowDialog() == DialogResult.OK)
       {
         string saveFilePath = saveFileDialog.FileName;
-        // A false return from AddBookInfoFromBookId ends the export with the completion message,
+        // A false return from AddBookInfoFromBookId ends the export with the failure message,
         // and nothing is copied.
         if (!BookInfo.AddBookInfoFromBookId(exportFilePath))
         {
-          MessageBoxEx.Show(_ownerOptionWindow, "マイコレクションのエクスポートが完了しました。");
+          MessageBoxEx.Show(_ownerOptionWindow, "マイコレクションのエクスポートに失敗しました。", MessageBoxButton.OK, MessageBoxImage.Exclamation);
           return;
         }
 
@@ -662,6 +662,7 @@ namespace Dorlania.CYTETEC.Presentation
               else
               {
                 mergeClassNum++;
+                nc.SetAttribute("imported", "true");
               }
             }
             else
@@ -728,6 +729,7 @@ namespace Dorlania.CYTETEC.Presentation
                     else
                     {
                       mergeClassNum++;
+                      nc.SetAttribute("imported", "true");
                     }
                   }
                 }
@@ -771,11 +773,14 @@ namespace Dorlania.CYTETEC.Presentation
           //appにメージする過程を入れる
           mergeClassListFile(importClassList, appClassList);
 
-          // When saving fails, importResult keeps its earlier value, so a failed save alone is not
-          // reported.
+          // When saving fails, the import is reported as partly failed.
           if (Dorlania.CYTETEC.Presentation.Common.Xml.Document.Save(appClassList,appClassListFilePath))
           {
             importResult = true;
+          }
+          else
+          {
+            importResult = null;
           }
         }
       }
@@ -950,9 +955,9 @@ namespace Dorlania.CYTETEC.Presentation
           XmlNode redundancyClass = appClassListDocument.SelectSingleNode(
                   "/presentation/classes/class[@name =" + searchClsName + "]");
 
-          // Only names absent from the app list are added, so classes replaced in place are not
-          // duplicated.
-          if (redundancyClass == null)
+          // Only imported classes whose names are absent from the app list are added, so classes
+          // replaced in place are not duplicated.
+          if (redundancyClass == null && c.GetAttribute("imported") == "true")
           {
             try
             {
@@ -1001,7 +1006,8 @@ namespace Dorlania.CYTETEC.Presentation
 
         textBoxSavePath.Text = selectedPath;
         //変更フラグを立てて保存
-        _ownerOptionWindow.IsDataSavePathChanged = true;
+        OptionWindow ownerWin = _ownerOptionWindow ?? System.Windows.Window.GetWindow(this) as OptionWindow;
+        if (ownerWin != null) ownerWin.IsDataSavePathChanged = true;
       }
     }
 
@@ -1030,7 +1036,8 @@ namespace Dorlania.CYTETEC.Presentation
     {
       textBoxSavePath.Text = InitializePresentation.AppDataPath;
       //変更フラグを立てて保存
-      _ownerOptionWindow.IsDataSavePathChanged = true;
+      OptionWindow ownerWin = _ownerOptionWindow ?? System.Windows.Window.GetWindow(this) as OptionWindow;
+      if (ownerWin != null) ownerWin.IsDataSavePathChanged = true;
     }
 
     /// <summary>
@@ -1120,9 +1127,16 @@ namespace Dorlania.CYTETEC.Presentation
     /// </summary>
     public void RedoSavePath()
     {
-      // The text box is reverted to the current DataSavePath, which may be the data folder itself
-      // rather than the parent shown on load.
-      textBoxSavePath.Text = InitializePresentation.DataSavePath;
+      // The text box is reverted to the current DataSavePath, shown as its parent when it is the
+      // data folder itself, as on load.
+      string path = InitializePresentation.DataSavePath;
+      if (!string.IsNullOrEmpty(path))
+      {
+        DirectoryInfo di = new DirectoryInfo(path);
+        if (di.Name == "数研プレゼンテーションデータ" && di.Parent != null)
+          path = di.Parent.FullName;
+      }
+      textBoxSavePath.Text = path;
     }
 
     /// <summary>
