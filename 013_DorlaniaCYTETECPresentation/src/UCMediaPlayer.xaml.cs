@@ -1453,7 +1453,7 @@ namespace Dorlania.CYTETEC.Presentation
                             this.media.Volume = VolumeLemel.Default;
                         }
 
-                        if (totalTimeMilliseconds < nowTimeMilliseconds)
+                        if (totalTimeMilliseconds < nowTimeMilliseconds || (totalTimeMilliseconds <= nowTimeMilliseconds && this.checkBoxTwice.IsChecked == true && !this.isSecond))
                         {
                             try
                             {
