@@ -39,13 +39,13 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements
         {
             XElement element = new XElement(name);
 
-            element.Add(new XAttribute("FontFace", FontFace));
-            element.Add(new XAttribute("FontHeight", FontHeight));
-            element.Add(new XAttribute("FontWeight", FontWeight));
-            element.Add(new XAttribute("FontPitch", FontPitch));
-            element.Add(new XAttribute("FontCharacterSet", FontCharacterSet));
-            element.Add(new XAttribute("Italic", Italic));
-            element.Add(new XAttribute("UnderLine", UnderLine));
+            element.Add(FontFace == null ? null : new XAttribute("FontFace", FontFace));
+            element.Add(FontHeight == null ? null : new XAttribute("FontHeight", FontHeight));
+            element.Add(FontWeight == null ? null : new XAttribute("FontWeight", FontWeight));
+            element.Add(FontPitch == null ? null : new XAttribute("FontPitch", FontPitch));
+            element.Add(FontCharacterSet == null ? null : new XAttribute("FontCharacterSet", FontCharacterSet));
+            element.Add(Italic == null ? null : new XAttribute("Italic", Italic));
+            element.Add(UnderLine == null ? null : new XAttribute("UnderLine", UnderLine));
 
             return element;
         }
