@@ -60,10 +60,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.FontElement
         {
             var rtnEle = new XElement(name);
 
-            rtnEle.Add(new XAttribute(nameof(JFontFace), JFontFace));
-            rtnEle.Add(new XAttribute(nameof(UFontFace), UFontFace));
-            rtnEle.Add(new XAttribute(nameof(FontSize), FontSize));
-            rtnEle.Add(new XAttribute(nameof(RightFontSize), RightFontSize));
+            if (JFontFace != null) rtnEle.Add(new XAttribute(nameof(JFontFace), JFontFace));
+            if (UFontFace != null) rtnEle.Add(new XAttribute(nameof(UFontFace), UFontFace));
+            if (FontSize != null) rtnEle.Add(new XAttribute(nameof(FontSize), FontSize));
+            if (RightFontSize != null) rtnEle.Add(new XAttribute(nameof(RightFontSize), RightFontSize));
             return rtnEle;
         }
         //XMLの読み込み
@@ -97,8 +97,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.FontElement
         {
             var rtnEle = new XElement(name);
 
-            rtnEle.Add(new XAttribute(nameof(FixFontSize), FixFontSize));
-            rtnEle.Add(new XAttribute(nameof(FontSize), FontSize));
+            if (FixFontSize != null) rtnEle.Add(new XAttribute(nameof(FixFontSize), FixFontSize));
+            if (FontSize != null) rtnEle.Add(new XAttribute(nameof(FontSize), FontSize));
             return rtnEle;
         }
         //XMLの読み込み
