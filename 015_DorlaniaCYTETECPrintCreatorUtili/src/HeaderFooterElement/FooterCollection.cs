@@ -69,7 +69,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.HeaderFooterEl
         {
             var rtnEle = new XElement(name);
             rtnEle.Add(new XAttribute(nameof(File), File));
-            rtnEle.Add(new XAttribute(nameof(PageNo), PageNo));
+            if (PageNo != null) { rtnEle.Add(new XAttribute(nameof(PageNo), PageNo)); }
             return rtnEle;
         }
         //XMLの読み込み
