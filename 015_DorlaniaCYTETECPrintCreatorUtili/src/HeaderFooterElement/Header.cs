@@ -140,9 +140,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.HeaderFooterEl
         {
             XElement element = new XElement(name);
             element.Add(new XAttribute("File", File));
-            // PageNo starts at 0, but a loaded header with no PageNo attribute becomes null, which
-            // makes saving throw.
-            element.Add(new XAttribute("PageNo", PageNo));
+            // PageNo starts at 0, but a loaded header with no PageNo attribute becomes null, and
+            // then no PageNo attribute is written.
+            if (PageNo.HasValue)
+                element.Add(new XAttribute("PageNo", PageNo.Value));
             return element;
         }
 
