@@ -31,12 +31,15 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Question", Question));
-            // The border types are unwrapped with .Value, so a null Horizontal, Vertical or Page
-            // throws during saving; Question is passed without unwrapping.
-            element.Add(new XAttribute("Horizontal", (int)Horizontal.Value));
-            element.Add(new XAttribute("Vertical", (int)Vertical.Value));
-            element.Add(new XAttribute("Page", (int)Page.Value));
+            if (Question != null)
+                element.Add(new XAttribute("Question", Question.Value));
+            // Unset values are left out of the element, and read back as null when loaded.
+            if (Horizontal != null)
+                element.Add(new XAttribute("Horizontal", (int)Horizontal.Value));
+            if (Vertical != null)
+                element.Add(new XAttribute("Vertical", (int)Vertical.Value));
+            if (Page != null)
+                element.Add(new XAttribute("Page", (int)Page.Value));
             return element;
         }
 
@@ -49,8 +52,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
                 return;
 
             Question = GetAttributeBoolValue(element.Attribute("Question"));
-            // A missing attribute reads back as null, so a loaded Border can hold values that
-            // GetXMLElement then cannot save.
+            // A missing attribute reads back as null, which GetXMLElement leaves out when
+            // saving.
             Horizontal = (PrintXML.Elements.PrintElement.Print.BorderType?)GetAttributeIntValue(element.Attribute("Horizontal"));
             Vertical = (PrintXML.Elements.PrintElement.Print.BorderType?)GetAttributeIntValue(element.Attribute("Vertical"));
             Page = (PrintXML.Elements.PrintElement.Print.BorderType?)GetAttributeIntValue(element.Attribute("Page"));
