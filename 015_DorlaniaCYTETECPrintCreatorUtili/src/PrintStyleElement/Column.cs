@@ -21,11 +21,13 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         /// </summary>
         public override XElement GetXMLElement(string name)
         {
-            // Both values become attributes of the element; a null in either throws, because
+            // Each value becomes an attribute of the element only when it is set, because
             // XAttribute does not accept null.
             XElement element = new XElement(name);
-            element.Add(new XAttribute("SideNote", SideNote));
-            element.Add(new XAttribute("Left",Left));
+            if (SideNote.HasValue)
+                element.Add(new XAttribute("SideNote", SideNote));
+            if (Left.HasValue)
+                element.Add(new XAttribute("Left",Left));
             return element;
         }
 
