@@ -170,9 +170,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             base.SetXMLElement(element);
             Border.SetXMLElement(element.Element("Border"));
             Visible = GetAttributeBoolValue(element.Attribute("Visible"));
-            // The .Value call means a missing Position attribute throws instead of leaving
-            // Position null, so a file without it fails to load.
-            Position = (Position_ProblemNumber)GetAttributeIntValue(element.Attribute("Position")).Value;
+            // A missing Position attribute leaves Position null, like the other optional fields.
+            Position = (Position_ProblemNumber?)GetAttributeIntValue(element.Attribute("Position"));
             StartNumber = GetAttributeUShortValue(element.Attribute("StartNumber"));
             No0Display = GetAttributeBoolValue(element.Attribute("No0Display"));
         }
