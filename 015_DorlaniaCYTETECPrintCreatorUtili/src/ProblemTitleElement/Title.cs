@@ -19,7 +19,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemTitleEl
         {
             XElement element = base.GetXMLElement(name);
 
-            element.Add(new XAttribute("Visible", Visible));
+            if (Visible.HasValue)
+                element.Add(new XAttribute("Visible", Visible.Value));
 
             return element;
         }
