@@ -99,11 +99,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             element.Add(new XElement("Author", Author));
             element.Add(new XElement("OriginalAuthor", OriginalAuthor));
             element.Add(Style.GetXMLElement("Style"));
-            // The stored element is nested inside a new SearchSetting element, while SetXMLElement
-            // reads back the outer element. A load followed by a save therefore adds one more
-            // level of nesting.
-            element.Add(new XElement("SearchSetting", SearchSetting));
-            element.Add(new XElement("Information", Information));
+            // The stored element is the outer SearchSetting element read by SetXMLElement, so only
+            // its attributes and content are written under a new SearchSetting element.
+            element.Add(new XElement("SearchSetting", SearchSetting?.Attributes(), SearchSetting?.Nodes()));
+            element.Add(new XElement("Information", Information?.Attributes(), Information?.Nodes()));
             element.Add(new XAttribute("File", File));
             element.Add(new XAttribute("OriginalFile", OriginalFile));
             element.Add(new XAttribute("UserTitleFile", UserTitleFile));
@@ -229,7 +228,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             if (search != null)
             {
                 searchsettingNew.Add(search);
-                SearchSetting = searchsettingNew;
+                SearchSetting = new XElement("SearchSetting", searchsettingNew);
             }
             // Each field gets its own copy of the template. A part missing from the string leaves
             // that field at its old value instead of setting it to null.
@@ -237,7 +236,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             if (info != null)
             {
                 searchsettingNew.Add(info);
-                Information = searchsettingNew;
+                Information = new XElement("Information", searchsettingNew);
             }
         }
     }
