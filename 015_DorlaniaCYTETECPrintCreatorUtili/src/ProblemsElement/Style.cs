@@ -76,11 +76,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
                 {
                     return;
                 }
-                // An absent attribute replaces the defaults true, false and 1 with whatever the
-                // helper returns.
-                this.Visible = GetAttributeBoolValue(element.Attribute("Visible"));
-                this.Restart = GetAttributeBoolValue(element.Attribute("Restart"));
-                this.StartNumber = GetAttributeUShortValue(element.Attribute("StartNumber"));
+                // An absent attribute keeps the current value (by default true, false and 1).
+                this.Visible = GetAttributeBoolValue(element.Attribute("Visible")) ?? this.Visible;
+                this.Restart = GetAttributeBoolValue(element.Attribute("Restart")) ?? this.Restart;
+                this.StartNumber = GetAttributeUShortValue(element.Attribute("StartNumber")) ?? this.StartNumber;
             }
         }
 
@@ -107,7 +106,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
                 {
                     return;
                 }
-                this.Question = GetAttributeBoolValue(element.Attribute("Question"));
+                this.Question = GetAttributeBoolValue(element.Attribute("Question")) ?? this.Question;
             }
         }
     }
