@@ -213,8 +213,12 @@ namespace Dorlania.CYTETEC.Presentation
 			if(e.Source is ListBox)
 			{
 				ListBoxItem checkedItem = ((ListBox)e.Source).SelectedItem as ListBoxItem;
-				// A null selection or a null Tag throws here, outside the try, since only the
-				// ListBox type is checked.
+				// A cleared selection leaves the colour as it is. A null Tag throws here, outside
+				// the try.
+				if(checkedItem == null)
+				{
+					return;
+				}
 				nowMarkerColor = checkedItem.Tag.ToString();
 				if(string.IsNullOrEmpty(nowMarkerColor))
 				{

@@ -295,8 +295,12 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 var listBox = (ListBox)e.Source as ListBox;
                 var listBoxItem = listBox.SelectedItem as ListBoxItem;
-                // Throws NullReferenceException when the selection is cleared or the item has no
-                // Tag; this line is outside the try block.
+                // A cleared selection leaves the colour as it is. An item with no Tag throws here,
+                // outside the try block.
+                if (listBoxItem == null)
+                {
+                    return;
+                }
                 this.nowPenColor = listBoxItem.Tag.ToString();
 
                 if (string.IsNullOrEmpty(this.nowPenColor))
