@@ -26,10 +26,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements
         {
             XElement element = new XElement(name);
 
-            element.Add(new XAttribute("ProblemRows", ProblemRows));
-            element.Add(new XAttribute("QuestionRows", QuestionRows));
-            element.Add(new XAttribute("AnswerRows", AnswerRows));
-            element.Add(new XAttribute("ExplanationRows", ExplanationRows));
+            element.Add(ProblemRows == null ? null : new XAttribute("ProblemRows", ProblemRows));
+            element.Add(QuestionRows == null ? null : new XAttribute("QuestionRows", QuestionRows));
+            element.Add(AnswerRows == null ? null : new XAttribute("AnswerRows", AnswerRows));
+            element.Add(ExplanationRows == null ? null : new XAttribute("ExplanationRows", ExplanationRows));
 
             return element;
         }

@@ -25,10 +25,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements
         {
             XElement element = new XElement(name);
 
-            element.Add(new XAttribute("Question", Question));
-            element.Add(new XAttribute("Answer", Answer));
-            element.Add(new XAttribute("Explanation", Explanation));
-            element.Add(new XAttribute("ExplanationMark", ExplanationMark));
+            element.Add(Question == null ? null : new XAttribute("Question", Question));
+            element.Add(Answer == null ? null : new XAttribute("Answer", Answer));
+            element.Add(Explanation == null ? null : new XAttribute("Explanation", Explanation));
+            element.Add(ExplanationMark == null ? null : new XAttribute("ExplanationMark", ExplanationMark));
 
             return element;
         }

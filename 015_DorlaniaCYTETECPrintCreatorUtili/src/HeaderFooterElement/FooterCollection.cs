@@ -68,7 +68,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.HeaderFooterEl
         public override XElement GetXMLElement(string name)
         {
             var rtnEle = new XElement(name);
-            rtnEle.Add(new XAttribute(nameof(File), File));
+            rtnEle.Add(File == null ? null : new XAttribute(nameof(File), File));
             if (PageNo != null) { rtnEle.Add(new XAttribute(nameof(PageNo), PageNo)); }
             return rtnEle;
         }

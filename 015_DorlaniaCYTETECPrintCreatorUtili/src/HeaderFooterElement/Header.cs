@@ -139,7 +139,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.HeaderFooterEl
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("File", File));
+            element.Add(File == null ? null : new XAttribute("File", File));
             // PageNo starts at 0, but a loaded header with no PageNo attribute becomes null, and
             // then no PageNo attribute is written.
             if (PageNo.HasValue)

@@ -53,10 +53,9 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             XElement element = base.GetXMLElement(name);
             element.Add(Title.GetXMLElement("Title"));
             element.Add(NameFiled.GetXMLElement("NameField"));
-            // Display and HeaderMargin start as null and must be set before saving, or the int
-            // casts throw.
-            element.Add(new XAttribute("Display", (int)Display));
-            element.Add(new XAttribute("HeaderMargin", (int)HeaderMargin));
+            // Display and HeaderMargin start as null, and are left out until they are set.
+            element.Add(Display == null ? null : new XAttribute("Display", (int)Display));
+            element.Add(HeaderMargin == null ? null : new XAttribute("HeaderMargin", (int)HeaderMargin));
             return element;
         }
 

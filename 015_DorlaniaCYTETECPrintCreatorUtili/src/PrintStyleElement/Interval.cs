@@ -26,8 +26,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             // The base class writes the shared interval attributes, and the two flags are added
             // after them onto the same element.
             XElement element = base.GetXMLElement(name);
-            element.Add(new XAttribute("KeepProblem", KeepProblem));
-            element.Add(new XAttribute("PageBreak", PageBreak));
+            element.Add(KeepProblem == null ? null : new XAttribute("KeepProblem", KeepProblem));
+            element.Add(PageBreak == null ? null : new XAttribute("PageBreak", PageBreak));
             return element;
         }
 

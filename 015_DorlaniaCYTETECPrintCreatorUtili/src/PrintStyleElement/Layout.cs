@@ -26,8 +26,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             // The base attributes are written first and Block values are then added to the same
             // element. SetXMLElement follows the same order.
             XElement element = base.GetXMLElement(name);
-            element.Add(new XAttribute("Block", Block));
-            element.Add(new XAttribute("BreakPageForBlock", BreakPageForBlock));
+            element.Add(Block == null ? null : new XAttribute("Block", Block));
+            element.Add(BreakPageForBlock == null ? null : new XAttribute("BreakPageForBlock", BreakPageForBlock));
             return element;
         }
 

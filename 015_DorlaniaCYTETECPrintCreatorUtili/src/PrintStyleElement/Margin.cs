@@ -57,16 +57,16 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             // Compatibility is written as a child element, not as an attribute, and is read back
             // with GetElementBoolValue; the two must change together.
             element.Add(new XElement("Compatibility", Compatibility));
-            // Every other setting is an attribute, and a null in any of them throws on save.
-            element.Add(new XAttribute("Default", Default));
-            element.Add(new XAttribute("Left", Left));
-            element.Add(new XAttribute("Top", Top));
-            element.Add(new XAttribute("Right", Right));
-            element.Add(new XAttribute("Bottom", Bottom));
-            element.Add(new XAttribute("Column", Column));
-            element.Add(new XAttribute("AutoHeader", AutoHeader));
-            element.Add(new XAttribute("Header", Header));
-            element.Add(new XAttribute("Binding", Binding));
+            // Every other setting is an attribute, left out while it is null.
+            element.Add(Default == null ? null : new XAttribute("Default", Default));
+            element.Add(Left == null ? null : new XAttribute("Left", Left));
+            element.Add(Top == null ? null : new XAttribute("Top", Top));
+            element.Add(Right == null ? null : new XAttribute("Right", Right));
+            element.Add(Bottom == null ? null : new XAttribute("Bottom", Bottom));
+            element.Add(Column == null ? null : new XAttribute("Column", Column));
+            element.Add(AutoHeader == null ? null : new XAttribute("AutoHeader", AutoHeader));
+            element.Add(Header == null ? null : new XAttribute("Header", Header));
+            element.Add(Binding == null ? null : new XAttribute("Binding", Binding));
             return element;
         }
 

@@ -30,8 +30,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         }
 
         /// <summary>
-        /// All fields start as null. Position and Border must be set before saving, or the int
-        /// casts on lines 514 and 515 will throw.
+        /// All fields start as null, and GetXMLElement leaves a null field out.
         /// </summary>
         public bool? Visible = null;
 
@@ -44,10 +43,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Visible", Visible));
-            element.Add(new XAttribute("Position", (int)Position));
-            element.Add(new XAttribute("Border", (int)Border));
-            element.Add(new XAttribute("String", String));
+            element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
+            element.Add(Position == null ? null : new XAttribute("Position", (int)Position));
+            element.Add(Border == null ? null : new XAttribute("Border", (int)Border));
+            element.Add(String == null ? null : new XAttribute("String", String));
             return element;
         }
 

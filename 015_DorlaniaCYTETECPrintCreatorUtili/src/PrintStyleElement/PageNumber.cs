@@ -25,12 +25,11 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         /// </summary>
         public override XElement GetXMLElement(string name)
         {
-            // All three values go in as attributes, so a null in any of them throws and makes the
-            // enclosing save fail.
+            // All three values go in as attributes, and a null one is left out.
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Visible", Visible));
-            element.Add(new XAttribute("StartNumber", StartNumber));
-            element.Add(new XAttribute("No0Display", No0Display));
+            element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
+            element.Add(StartNumber == null ? null : new XAttribute("StartNumber", StartNumber));
+            element.Add(No0Display == null ? null : new XAttribute("No0Display", No0Display));
             return element;
         }
 

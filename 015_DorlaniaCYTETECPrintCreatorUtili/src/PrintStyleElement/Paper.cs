@@ -31,8 +31,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         }
 
         /// <summary>
-        /// Both values start as null and must be assigned before GetXMLElement is called, or the
-        /// int casts will throw.
+        /// Both values start as null, and GetXMLElement leaves a null value out.
         /// </summary>
         public Size_Paper? Size = null;
 
@@ -45,8 +44,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Size", (int)Size));
-            element.Add(new XAttribute("DirectionAndColumns", (int)DirectionAndColumns));
+            element.Add(Size == null ? null : new XAttribute("Size", (int)Size));
+            element.Add(DirectionAndColumns == null ? null : new XAttribute("DirectionAndColumns", (int)DirectionAndColumns));
             return element;
         }
 

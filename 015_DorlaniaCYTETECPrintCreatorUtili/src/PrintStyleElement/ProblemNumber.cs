@@ -93,23 +93,22 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             /// </summary>
             public override XElement GetXMLElement(string name)
             {
-                // Every attribute is written even when its value is null; LINQ to XML's XAttribute
-                // constructor throws on a null value, so all nine fields must be set before
-                // saving.
+                // A field that is still null is left out, as LINQ to XML's XAttribute constructor
+                // does not take a null value.
                 XElement element = new XElement(name);
-                element.Add(new XAttribute("Visible", Visible));
+                element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
 
-                // The casts unwrap the nullable BorderType, so a null border type throws here
-                // instead of being written as an empty attribute.
-                element.Add(new XAttribute("LeftBorderType", (int)LeftBorderType));
-                element.Add(new XAttribute("TopBorderType", (int)TopBorderType));
-                element.Add(new XAttribute("RightBorderType", (int)RightBorderType));
-                element.Add(new XAttribute("BottomBorderType", (int)BottomBorderType));
+                // The casts unwrap the nullable BorderType, so they run only for a border type that
+                // is set.
+                element.Add(LeftBorderType == null ? null : new XAttribute("LeftBorderType", (int)LeftBorderType));
+                element.Add(TopBorderType == null ? null : new XAttribute("TopBorderType", (int)TopBorderType));
+                element.Add(RightBorderType == null ? null : new XAttribute("RightBorderType", (int)RightBorderType));
+                element.Add(BottomBorderType == null ? null : new XAttribute("BottomBorderType", (int)BottomBorderType));
 
-                element.Add(new XAttribute("LeftBorderColor", LeftBorderColor));
-                element.Add(new XAttribute("TopBorderColor", TopBorderColor));
-                element.Add(new XAttribute("RightBorderColor", RightBorderColor));
-                element.Add(new XAttribute("BottomBorderColor", BottomBorderColor));
+                element.Add(LeftBorderColor == null ? null : new XAttribute("LeftBorderColor", LeftBorderColor));
+                element.Add(TopBorderColor == null ? null : new XAttribute("TopBorderColor", TopBorderColor));
+                element.Add(RightBorderColor == null ? null : new XAttribute("RightBorderColor", RightBorderColor));
+                element.Add(BottomBorderColor == null ? null : new XAttribute("BottomBorderColor", BottomBorderColor));
                 return element;
             }
 
@@ -147,12 +146,10 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
             // element named "Border" that SetXMLElement reads back by the same name.
             XElement element = base.GetXMLElement(name);
             element.Add(Border.GetXMLElement("Border"));
-            element.Add(new XAttribute("Visible", Visible));
-            // Position.Value throws when Position is null, and the catch in Print.Save then turns
-            // the whole save into a false result.
-            element.Add(new XAttribute("Position", (int)Position.Value));
-            element.Add(new XAttribute("StartNumber", StartNumber));
-            element.Add(new XAttribute("No0Display", No0Display));
+            element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
+            element.Add(Position == null ? null : new XAttribute("Position", (int)Position.Value));
+            element.Add(StartNumber == null ? null : new XAttribute("StartNumber", StartNumber));
+            element.Add(No0Display == null ? null : new XAttribute("No0Display", No0Display));
             return element;
         }
 

@@ -21,8 +21,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.PrintStyleElem
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Visible", Visible));
-            element.Add(new XAttribute("String", String));
+            element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
+            element.Add(String == null ? null : new XAttribute("String", String));
             return element;
         }
 

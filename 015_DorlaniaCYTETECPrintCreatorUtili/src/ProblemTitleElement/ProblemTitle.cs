@@ -32,9 +32,9 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemTitleEl
 
             element.Add(Title.GetXMLElement("Title"));
             element.Add(Source.GetXMLElement("Source"));
-            element.Add(new XAttribute("Question", Question));
-            element.Add(new XAttribute("Answer", Answer));
-            element.Add(new XAttribute("Explanation", Explanation));
+            element.Add(Question == null ? null : new XAttribute("Question", Question));
+            element.Add(Answer == null ? null : new XAttribute("Answer", Answer));
+            element.Add(Explanation == null ? null : new XAttribute("Explanation", Explanation));
 
             return element;
         }

@@ -27,9 +27,9 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemTitleEl
         {
             XElement element = base.GetXMLElement(name);
 
-            element.Add(new XAttribute("Visible", Visible));
+            element.Add(Visible == null ? null : new XAttribute("Visible", Visible));
             // SourceType is cast to int, so it must be set before saving.
-            element.Add(new XAttribute("SourceType", (int)SourceType));
+            element.Add(SourceType == null ? null : new XAttribute("SourceType", (int)SourceType));
 
             return element;
         }

@@ -33,8 +33,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            // Written as the enum's int value, 1 to 4. A null Type throws here.
-            element.Add(new XAttribute("Type", (int)Type));
+            // Written as the enum's int value, 1 to 4. A null Type is left out.
+            element.Add(Type == null ? null : new XAttribute("Type", (int)Type));
             return element;
         }
 

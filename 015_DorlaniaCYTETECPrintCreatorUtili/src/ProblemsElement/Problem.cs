@@ -90,9 +90,9 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Type", Type));
-            element.Add(new XAttribute("CdRomId", CdRomId));
-            element.Add(new XAttribute("IsUDB", IsUDB));
+            element.Add(Type == null ? null : new XAttribute("Type", Type));
+            element.Add(CdRomId == null ? null : new XAttribute("CdRomId", CdRomId));
+            element.Add(IsUDB == null ? null : new XAttribute("IsUDB", IsUDB));
             element.Add(new XElement("Title", Title));
             element.Add(new XElement("TitleHeader", TitleHeader));
             element.Add(new XElement("OriginalSource", OriginalSource));
@@ -103,12 +103,11 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             // its attributes and content are written under a new SearchSetting element.
             element.Add(new XElement("SearchSetting", SearchSetting?.Attributes(), SearchSetting?.Nodes()));
             element.Add(new XElement("Information", Information?.Attributes(), Information?.Nodes()));
-            element.Add(new XAttribute("File", File));
-            element.Add(new XAttribute("OriginalFile", OriginalFile));
-            element.Add(new XAttribute("UserTitleFile", UserTitleFile));
-            // The nullable enum is cast straight to int, so a null KiremeType throws
-            // InvalidOperationException while saving.
-            element.Add(new XAttribute("KiremeType", (int)KiremeType));
+            element.Add(File == null ? null : new XAttribute("File", File));
+            element.Add(OriginalFile == null ? null : new XAttribute("OriginalFile", OriginalFile));
+            element.Add(UserTitleFile == null ? null : new XAttribute("UserTitleFile", UserTitleFile));
+            // The nullable enum is written as its int value, and left out when null.
+            element.Add(KiremeType == null ? null : new XAttribute("KiremeType", (int)KiremeType));
             return element;
         }
 
