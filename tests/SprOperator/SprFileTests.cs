@@ -24,6 +24,23 @@ namespace Cytetec.Tests.SprOperator
         }
 
         [Fact]
+        public void CreateTmxFile_PacksThePrintFolderWithoutTheSecFiles()
+        {
+            string root = TestFolder.Create("data/sub", "out");
+            File.WriteAllText(Path.Combine(root, "data", "Document.tm"), "print");
+            File.WriteAllText(Path.Combine(root, "data", "sub", "1.png"), "png");
+            File.WriteAllText(Path.Combine(root, "data", "a.tmesec"), "sec");
+            var tmx = new TmxFile(Path.Combine(root, "a.tmx"));
+
+            Assert.Null(tmx.CreateTmxFile(Path.Combine(root, "data", "Document.tm"), Path.Combine(root, "a.tmx"), "Document.tm"));
+            string extracted = tmx.ExtractTmxData(Path.Combine(root, "out"));
+
+            Assert.Equal("print", File.ReadAllText(Path.Combine(extracted, "Document.tm")));
+            Assert.Equal("png", File.ReadAllText(Path.Combine(extracted, "sub", "1.png")));
+            Assert.False(File.Exists(Path.Combine(extracted, "a.tmesec")));
+        }
+
+        [Fact]
         public void CheckNewData_FalseWhenTheArchiveHoldsOldPresenData()
         {
             string root = TestFolder.Create("new/Document", "old/Data");

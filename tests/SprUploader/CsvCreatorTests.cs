@@ -29,6 +29,19 @@ namespace Cytetec.Tests.SprUploader
         }
 
         [Fact]
+        public void AnAnswerWithALineBreak_StaysInOneQuotedColumn()
+        {
+            string path = Path.Combine(TestFolder.Create(), "answers.csv");
+            var csv = new CsvCreator();
+
+            Assert.True(csv.LoadFromJson("{\"title\":[\"名前\",\"回答\"],\"answer_contents\":[[\"鈴木\",\"一行目\\n二行目\"]]}"));
+            Assert.True(csv.Save(path));
+
+            string nl = System.Environment.NewLine;
+            Assert.Equal("名前,回答" + nl + "鈴木,\"一行目\n二行目\"" + nl, File.ReadAllText(path, Encoding.UTF8));
+        }
+
+        [Fact]
         public void NoAnswersOrBadJson_AreToldApart()
         {
             var empty = new CsvCreator();
