@@ -174,6 +174,7 @@ namespace Dorlania.CYTETEC.Presentation
                         // Only Window_Loaded reads this flag. It closes the window there, because
                         // a constructor cannot cancel the showing.
                         this.isError = true;
+                        return;
                     }
                 }
 
@@ -671,6 +672,10 @@ namespace Dorlania.CYTETEC.Presentation
         /// <param name="e">イベントのデータ</param>
         private void MyCollectionTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (e.NewValue == null && this.listBoxRoot.SelectedItem != null)
+            {
+                return;
+            }
             // 一覧側が選択されている時
             if (this.listBoxRoot.SelectedItem != null)
             {

@@ -204,6 +204,7 @@ namespace Dorlania.CYTETEC.Presentation
 				// Clearing the line style selection fires styleChecked with no selected item,
 				// which it ignores.
 				this.UCLineStyleMarkerStyle.listBoxLineStyle.SelectedIndex = -1;
+				nowMarkerStyle = "EraserMode";
 			}
 		}
 
@@ -212,8 +213,12 @@ namespace Dorlania.CYTETEC.Presentation
 			if(e.Source is ListBox)
 			{
 				ListBoxItem checkedItem = ((ListBox)e.Source).SelectedItem as ListBoxItem;
-				// A null selection or a null Tag throws here, outside the try, since only the
-				// ListBox type is checked.
+				// A cleared selection leaves the colour as it is. A null Tag throws here, outside
+				// the try.
+				if(checkedItem == null)
+				{
+					return;
+				}
 				nowMarkerColor = checkedItem.Tag.ToString();
 				if(string.IsNullOrEmpty(nowMarkerColor))
 				{

@@ -68,8 +68,8 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.HeaderFooterEl
         public override XElement GetXMLElement(string name)
         {
             var rtnEle = new XElement(name);
-            rtnEle.Add(new XAttribute(nameof(File), File));
-            rtnEle.Add(new XAttribute(nameof(PageNo), PageNo));
+            rtnEle.Add(File == null ? null : new XAttribute(nameof(File), File));
+            if (PageNo != null) { rtnEle.Add(new XAttribute(nameof(PageNo), PageNo)); }
             return rtnEle;
         }
         //XMLの読み込み

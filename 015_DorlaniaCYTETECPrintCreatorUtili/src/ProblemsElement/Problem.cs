@@ -90,26 +90,24 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
         public override XElement GetXMLElement(string name)
         {
             XElement element = new XElement(name);
-            element.Add(new XAttribute("Type", Type));
-            element.Add(new XAttribute("CdRomId", CdRomId));
-            element.Add(new XAttribute("IsUDB", IsUDB));
+            element.Add(Type == null ? null : new XAttribute("Type", Type));
+            element.Add(CdRomId == null ? null : new XAttribute("CdRomId", CdRomId));
+            element.Add(IsUDB == null ? null : new XAttribute("IsUDB", IsUDB));
             element.Add(new XElement("Title", Title));
             element.Add(new XElement("TitleHeader", TitleHeader));
             element.Add(new XElement("OriginalSource", OriginalSource));
             element.Add(new XElement("Author", Author));
             element.Add(new XElement("OriginalAuthor", OriginalAuthor));
             element.Add(Style.GetXMLElement("Style"));
-            // The stored element is nested inside a new SearchSetting element, while SetXMLElement
-            // reads back the outer element. A load followed by a save therefore adds one more
-            // level of nesting.
-            element.Add(new XElement("SearchSetting", SearchSetting));
-            element.Add(new XElement("Information", Information));
-            element.Add(new XAttribute("File", File));
-            element.Add(new XAttribute("OriginalFile", OriginalFile));
-            element.Add(new XAttribute("UserTitleFile", UserTitleFile));
-            // The nullable enum is cast straight to int, so a null KiremeType throws
-            // InvalidOperationException while saving.
-            element.Add(new XAttribute("KiremeType", (int)KiremeType));
+            // The stored element is the outer SearchSetting element read by SetXMLElement, so only
+            // its attributes and content are written under a new SearchSetting element.
+            element.Add(new XElement("SearchSetting", SearchSetting?.Attributes(), SearchSetting?.Nodes()));
+            element.Add(new XElement("Information", Information?.Attributes(), Information?.Nodes()));
+            element.Add(File == null ? null : new XAttribute("File", File));
+            element.Add(OriginalFile == null ? null : new XAttribute("OriginalFile", OriginalFile));
+            element.Add(UserTitleFile == null ? null : new XAttribute("UserTitleFile", UserTitleFile));
+            // The nullable enum is written as its int value, and left out when null.
+            element.Add(KiremeType == null ? null : new XAttribute("KiremeType", (int)KiremeType));
             return element;
         }
 
@@ -229,7 +227,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             if (search != null)
             {
                 searchsettingNew.Add(search);
-                SearchSetting = searchsettingNew;
+                SearchSetting = new XElement("SearchSetting", searchsettingNew);
             }
             // Each field gets its own copy of the template. A part missing from the string leaves
             // that field at its old value instead of setting it to null.
@@ -237,7 +235,7 @@ namespace Dorlania.CYTETEC.PrintCreator.Utility.PrintXML.Elements.ProblemsElemen
             if (info != null)
             {
                 searchsettingNew.Add(info);
-                Information = searchsettingNew;
+                Information = new XElement("Information", searchsettingNew);
             }
         }
     }
