@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Interop;
-using ImageWindow = System.Windows.Media.Imaging;
+using Imaging = System.Windows.Media.Imaging;
 
 namespace Dorlania.CYTETEC.PrintCreator.PrintControls {
     public enum EXTENSIONTYPE {
@@ -24,7 +24,7 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls {
 
         private const string ORG_EXT = "TMP2";
 
-        private ImageWindow.BitmapImage bi;
+        private Imaging.BitmapImage bi;
         private string filePath;
         private string originalFilePath;
         private EXTENSIONTYPE extension;
@@ -134,12 +134,12 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls {
                     }
                 }
 
-                this.bi = new ImageWindow.BitmapImage();
+                this.bi = new Imaging.BitmapImage();
                 this.bi.BeginInit();
                 // OnLoad reads the whole file now, so it is not held open. IgnoreImageCache makes
                 // WPF reread the file instead of reusing an earlier decode of the same path.
-                this.bi.CacheOption = ImageWindow.BitmapCacheOption.OnLoad;
-                this.bi.CreateOptions = ImageWindow.BitmapCreateOptions.IgnoreImageCache;
+                this.bi.CacheOption = Imaging.BitmapCacheOption.OnLoad;
+                this.bi.CreateOptions = Imaging.BitmapCreateOptions.IgnoreImageCache;
                 this.bi.UriSource = new Uri(this.originalFilePath);
                 this.bi.EndInit();
                 this.bi.Freeze();
@@ -160,7 +160,7 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls {
                 int width = this.bi.PixelHeight - top - bottom;
 
                 // トリミングした画像を作成
-                ImageWindow.CroppedBitmap crop = new ImageWindow.CroppedBitmap(this.bi, new System.Windows.Int32Rect(left, top, height, width));
+                Imaging.CroppedBitmap crop = new Imaging.CroppedBitmap(this.bi, new System.Windows.Int32Rect(left, top, height, width));
 
                 // 描画領域作成
                 System.Windows.Media.DrawingVisual drawVisual = new System.Windows.Media.DrawingVisual();
@@ -169,21 +169,21 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls {
                 // the render target.
                 drawContext.DrawImage(crop, new System.Windows.Rect(0, 0, crop.Width, crop.Height));
                 drawContext.Close();
-                ImageWindow.RenderTargetBitmap destImage = new ImageWindow.RenderTargetBitmap(crop.PixelWidth, crop.PixelHeight, crop.DpiX, crop.DpiY, System.Windows.Media.PixelFormats.Pbgra32);
+                Imaging.RenderTargetBitmap destImage = new Imaging.RenderTargetBitmap(crop.PixelWidth, crop.PixelHeight, crop.DpiX, crop.DpiY, System.Windows.Media.PixelFormats.Pbgra32);
                 destImage.Render(drawVisual);
 
                 // 保存
                 if (this.extension == EXTENSIONTYPE.JPG) {
-                    ImageWindow.JpegBitmapEncoder encoder = new ImageWindow.JpegBitmapEncoder();
-                    encoder.Frames.Add(ImageWindow.BitmapFrame.Create(destImage));
+                    Imaging.JpegBitmapEncoder encoder = new Imaging.JpegBitmapEncoder();
+                    encoder.Frames.Add(Imaging.BitmapFrame.Create(destImage));
                     // File.Create overwrites the working file. Only the TMP2 copy keeps the
                     // original.
                     using (System.IO.Stream stream = System.IO.File.Create(this.filePath)) {
                         encoder.Save(stream);
                     }
                 } else {
-                    ImageWindow.PngBitmapEncoder encoder = new ImageWindow.PngBitmapEncoder();
-                    encoder.Frames.Add(ImageWindow.BitmapFrame.Create(destImage));
+                    Imaging.PngBitmapEncoder encoder = new Imaging.PngBitmapEncoder();
+                    encoder.Frames.Add(Imaging.BitmapFrame.Create(destImage));
                     using (System.IO.Stream stream = System.IO.File.Create(this.filePath)) {
                         encoder.Save(stream);
                     }

@@ -5,7 +5,7 @@ using System.IO;
 
 using Dorlania.CYTETEC.Common.Package;
 
-using Ik = Dorlania.CYTETEC.Common.IO.Path;
+using IOUtility = Dorlania.CYTETEC.Common.IO.Path;
 using Dorlania.CYTETEC.Presentation.Common.Check;
 
 namespace Dorlania.CYTETEC.Presentation.Common.Book {
@@ -76,7 +76,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
 
             this.BookId = bookId;
 
-            string presentationXmlPath = Ik.CombinePath(true, InitializePresentation.InstallDataPath, "presentation.xml");
+            string presentationXmlPath = IOUtility.CombinePath(true, InitializePresentation.InstallDataPath, "presentation.xml");
 
             if (!string.IsNullOrEmpty(presentationXmlPath)) {
                 XmlDocument presentationXml = new XmlDocument();
@@ -163,7 +163,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
 
                     string bookPackageId = bookInfos.Length < 4 ? "" : bookInfos[3];
 
-                    string presentationXmlPath = Ik.CombinePath(true, InitializePresentation.InstallDataPath, "presentation.xml");
+                    string presentationXmlPath = IOUtility.CombinePath(true, InitializePresentation.InstallDataPath, "presentation.xml");
 
                     if (!string.IsNullOrEmpty(presentationXmlPath)) {
                         XmlDocument presentationXml = new XmlDocument();
@@ -223,7 +223,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
             else {
                 // The copy is made beside the file before any change and deleted on both success
                 // and failure, so a leftover copy means the process stopped partway through.
-                string exceptionFilename = Ik.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
+                string exceptionFilename = IOUtility.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
                 bool copied = false;
 
                 try {
@@ -300,7 +300,7 @@ namespace Dorlania.CYTETEC.Presentation.Common.Book {
                 return false;
             }
             else {
-                string exceptionFilename = Ik.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
+                string exceptionFilename = IOUtility.CombinePath(false, wFi.Directory.FullName, Path.GetRandomFileName());
                 bool copied = false;
 
                 try {
