@@ -161,7 +161,7 @@ namespace Dorlania.CYTETEC.Presentation
             this.isRole = false;
             this.isPhrase = false;
 
-            //読み取り不可能のウィンドウで作成したファイルを開いて再処理するとExtractに失敗する為、テンポラリのパスにExtractする TTP#21451
+            //読み取り不可能のウィンドウで作成したファイルを開いて再処理するとExtractに失敗する為、テンポラリのパスにExtractする
             string swfPath = System.IO.Path.GetTempPath();            
             // The view is always extracted to a fixed name in the work temp folder. The
             // GetTempPath value above is overwritten.
