@@ -19,7 +19,7 @@ namespace Cytetec.Tests.PrintXML
             saved.PrintStyle_Paper_Size = 3;
             saved.PrintStyle_ProblemNumber_StartNumber = 5;
             saved.Font_Change_JFontFace = saved.Font_Change_UFontFace = "MS Mincho";
-            // Save needs every style set; each getter copies its default into the print.
+            // Each getter copies its default into the print, so the saved file holds every style.
             foreach (var property in typeof(PrintController).GetProperties())
                 property.GetValue(saved);
             Assert.True(saved.Save("print.xml"));
