@@ -134,6 +134,7 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                     zip.BeginUpdate();
                     foreach (string filePath in System.IO.Directory.GetFiles(zipDirectoryPath.FullName, "*", SearchOption.AllDirectories))
                     {
+                        // Only the extension is compared, ignoring case.
                         string fileExtension = Path.GetExtension(filePath);
                         if (string.Equals(fileExtension, ".tmesec", StringComparison.CurrentCultureIgnoreCase) ||
                             string.Equals(fileExtension, ".tmcsec", StringComparison.CurrentCultureIgnoreCase))
@@ -143,16 +144,6 @@ namespace Dorlania.CYTETEC.Common.SprOperator
                         string entryName = filePath.Substring(zipDirectoryPath.FullName.Length)
                             .TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                         zip.Add(filePath, entryName);
-                    }
-                    foreach (ZipEntry entry in zip)
-                    {
-                        // Only the extension is compared, ignoring case.
-                        string extension = Path.GetExtension(entry.Name);
-                        if (string.Equals(extension, ".tmesec", StringComparison.CurrentCultureIgnoreCase) ||
-                            string.Equals(extension, ".tmcsec", StringComparison.CurrentCultureIgnoreCase))
-                        {
-                            zip.Delete(entry);
-                        }
                     }
                     zip.CommitUpdate();
                 }
