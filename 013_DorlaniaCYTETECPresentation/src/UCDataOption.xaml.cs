@@ -46,17 +46,9 @@ namespace Dorlania.CYTETEC.Presentation
     {
       if (!string.IsNullOrEmpty(InitializePresentation.DataSavePath))
       {
-        DirectoryInfo di = new DirectoryInfo(InitializePresentation.DataSavePath);
-
-        string path;
         // When the stored path ends in the data folder itself, its parent is shown, because
         // checkUnavailable appends that folder name to whatever folder the user picks.
-        if (di.Name == "数研プレゼンテーションデータ")
-        { path = di.Parent.FullName; }
-        else
-        { path = InitializePresentation.DataSavePath; }
-
-        textBoxSavePath.Text = path;
+        textBoxSavePath.Text = parentOfDataFolder(InitializePresentation.DataSavePath);
 
         // The owner window is only captured when a save path exists. If it is null, the export and
         // import buttons return without doing anything.
@@ -992,11 +984,9 @@ namespace Dorlania.CYTETEC.Presentation
       if (!string.IsNullOrEmpty(selectedPath))
       {
         //データフォルダそのものが選択された場合はその親フォルダを保存先とする
-        DirectoryInfo dinfo = new DirectoryInfo(selectedPath);
         // Choosing the data folder itself is treated as choosing its parent, matching how the path
         // is shown on load.
-        if(dinfo.Name == "数研プレゼンテーションデータ" && dinfo.Parent != null)
-        selectedPath = dinfo.Parent.FullName;
+        selectedPath = parentOfDataFolder(selectedPath);
 
         if (!checkUnavailable(selectedPath))
         {
@@ -1130,13 +1120,16 @@ namespace Dorlania.CYTETEC.Presentation
       // The text box is reverted to the current DataSavePath, shown as its parent when it is the
       // data folder itself, as on load.
       string path = InitializePresentation.DataSavePath;
-      if (!string.IsNullOrEmpty(path))
-      {
-        DirectoryInfo di = new DirectoryInfo(path);
-        if (di.Name == "数研プレゼンテーションデータ" && di.Parent != null)
-          path = di.Parent.FullName;
-      }
-      textBoxSavePath.Text = path;
+      textBoxSavePath.Text = string.IsNullOrEmpty(path) ? path : parentOfDataFolder(path);
+    }
+
+    /// <summary>
+    /// データフォルダそのもののパスならその親フォルダのパスを、それ以外はそのままを返す
+    /// </summary>
+    private static string parentOfDataFolder(string path)
+    {
+      DirectoryInfo di = new DirectoryInfo(path);
+      return (di.Name == "数研プレゼンテーションデータ" && di.Parent != null) ? di.Parent.FullName : path;
     }
 
     /// <summary>
