@@ -2990,14 +2990,14 @@ internal partial class Module1
 						}
 						catch (OutOfMemoryException)
 						{
-							// If the larger request fails, a smaller extension is tried. If that
-							// also throws, the outer catch leaves both bounds unchanged and the
-							// call returns -1.
+							// If the larger request fails, a smaller extension of two entries (8
+							// bytes) is tried. If that also throws, the outer catch leaves both
+							// bounds unchanged and the call returns -1.
 							IntPtr block = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
 							// end is shifted by the same distance the block moved.
 							end = (delegate*<void>*)((nint)block.ToPointer() - (nint)begin + (nint)end);
 							begin = (delegate*<void>*)block.ToPointer();
-							*__pexit_list_size = *__pexit_list_size + 4;
+							*__pexit_list_size = *__pexit_list_size + 2;
 						}
 					}
 					*end = func;
