@@ -677,8 +677,8 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 // 英語
                 case ConstMembers.StartType.English:
-                    // Only the English start type transforms the file; for the others xmlData
-                    // stays an empty document.
+                    // Japanese and Social come here too: every start type turns the file into
+                    // textdata, which SetXmlList reads.
                     xslt = new XslCompiledTransform();
                     embeddedResourceResolver = new EmbeddedResourceResolver();
                     xsltArgumentList = new XsltArgumentList();
@@ -700,11 +700,11 @@ namespace Dorlania.CYTETEC.Presentation
 
                 // 日本語
                 case ConstMembers.StartType.Japanese:
-                    break;
+                    goto case ConstMembers.StartType.English;
 
                 // 社会
                 case ConstMembers.StartType.Social:
-                    break;
+                    goto case ConstMembers.StartType.English;
             }
 
             if (xsltArgumentList != null && xslt != null)
@@ -1179,9 +1179,8 @@ namespace Dorlania.CYTETEC.Presentation
         private void CountCard()
         {
             // Row count = words × enabled cards × repeats. Example: 20 words with cards 1 and 2 on
-            // and repeat Two give 20 + 20 = 40, doubled to 80 rows. The first set of words is
-            // always counted, whatever card1 holds.
-            this.wordList_count = this.wordList.Count;
+            // and repeat Two give 20 + 20 = 40, doubled to 80 rows.
+            this.wordList_count = 0;
             if (this.card1 == true)
             {
                 this.wordList_count = this.wordList.Count;
@@ -1276,6 +1275,7 @@ namespace Dorlania.CYTETEC.Presentation
 
             int[] card_Language = { this.card1Language, this.card2Language, this.card3Language};
             bool[] card_mute = { this.card1Mute, this.card2Mute, this.card3Mute};
+            bool[] card_on = { this.card1, this.card2, this.card3 };
             int list_count = 0;
             int list_number = 0;
 
@@ -1283,10 +1283,14 @@ namespace Dorlania.CYTETEC.Presentation
             {
                 for (int cycle = 0; cycle < card_Cycle; cycle++)
                 {
-                    // CardCycle() counts only leading enabled cards, so languages are taken in
-                    // order from card_Language[0]. A result of 0 adds no rows for the word.
-                    for (int card_type = 0; card_type < this.CardCycle(); card_type++)
+                    // One row for each enabled card, as CountCard counts them; a disabled card
+                    // is skipped, so card 3 is shown even when card 2 is off.
+                    for (int card_type = 0; card_type < card_on.Length; card_type++)
                     {
+                        if (!card_on[card_type])
+                        {
+                            continue;
+                        }
                         this.BaseWordList[list_count, 0] = card_Language[card_type].ToString();
                         // List_ran holds 1-based positions, hence the - 1 for the 0-based
                         // XmlNodeList index.
@@ -1663,7 +1667,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else if (this.flg_stop_play_pause == 2)
             {
-                if (this.add_display_card < (this.BaseWordList.Length / 8))
+                if (this.add_display_card + 1 < (this.BaseWordList.Length / 8))
                 {
                     this.add_display_card++;
                 }
@@ -1681,7 +1685,7 @@ namespace Dorlania.CYTETEC.Presentation
                 this.flg_stop_play_pause = 2;
                 this.buttonPlay.Visibility = Visibility.Visible;
                 this.buttonPause.Visibility = Visibility.Collapsed;
-                if (this.add_display_card < (this.BaseWordList.Length / 8))
+                if (this.add_display_card + 1 < (this.BaseWordList.Length / 8))
                 {
                     this.add_display_card++;
                 }
