@@ -433,9 +433,11 @@ namespace Dorlania.CYTETEC.Presentation
                         if (!this.isReadOnly && !this.isFileMode)
                         {
                             // A failed save returns true before the new content is loaded, so the
-                            // current page stays shown.
+                            // current page stays shown. No load starts, so the size and
+                            // reading-mark buttons are released here.
                             if (!Common.Xml.Document.Save(this.objectDataDocument, this.tempContentObjectPath))
                             {
+                                this.isChangeContent = false;
                                 return true;
                             }
                         }
@@ -483,6 +485,7 @@ namespace Dorlania.CYTETEC.Presentation
                 {
                     if (!Common.Xml.Document.Save(this.objectDataDocument, this.tempContentObjectPath))
                     {
+                        this.isChangeContent = false;
                         return true;
                     }
                 }
@@ -498,6 +501,11 @@ namespace Dorlania.CYTETEC.Presentation
                 this.prepareData();
                 this.checkTempContentObjectPath();
                 this.loadFlashContents();
+            }
+            else
+            {
+                // No load starts, so dataLoadComplete will not release the buttons.
+                this.isChangeContent = false;
             }
             return true;
         }
