@@ -412,8 +412,8 @@ namespace Dorlania.CYTETEC.Presentation
         /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
-            // Only a writable window without a load error saves. A window with isError cancels its
-            // close.
+            // Only a writable window without a load error saves. A window with isError closes
+            // without saving.
             if (!isError)
             {
                 if (!isReadOnly)
@@ -452,7 +452,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else
             {
-                e.Cancel = true;
+                e.Cancel = !isError;
             }
 
         }
