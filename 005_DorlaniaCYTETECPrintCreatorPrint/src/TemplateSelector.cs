@@ -249,7 +249,8 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls
                 view.SortDescriptions.Clear();
 
                 // The default choice clears sorting and keeps the order from index.xml. The other
-                // choices sort on the attribute text, newest or highest first.
+                // choices sort on the attribute text, newest or highest first; a use count is
+                // sorted by its length first, so 10 comes before 9.
                 if (!this.comboBoxItemDefault.IsSelected)
                 {
                     SortDescription sd = new SortDescription();
@@ -260,6 +261,7 @@ namespace Dorlania.CYTETEC.PrintCreator.PrintControls
                     }
                     else if (this.comboBoxItemUseCnt.IsSelected)
                     {
+                        view.SortDescriptions.Add(new SortDescription("Attribute[usecnt].Value.Length", ListSortDirection.Descending));
                         sd.PropertyName = "Attribute[usecnt].Value";
                     }
 
