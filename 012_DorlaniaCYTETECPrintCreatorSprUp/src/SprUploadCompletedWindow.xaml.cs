@@ -48,20 +48,20 @@ namespace Dorlania.CYTETEC.PrintCreator.SprUploader {
     /// clipboard empty rather than holding older text.
     /// </summary>
     private void buttonCopyPrintId_Click(object sender, RoutedEventArgs e) {
-      Clipboard.Clear();
-      if (this.viewModel.PrintId != null) {
-        // Clipboard.SetText can throw when another process holds the clipboard open; the catch
-        // turns that into the retry advice instead of an unhandled exception.
-        try {
+      // Clipboard.Clear and SetText can throw when another process holds the clipboard open; the
+      // catch turns that into the retry advice instead of an unhandled exception.
+      try {
+        Clipboard.Clear();
+        if (this.viewModel.PrintId != null) {
           Clipboard.SetText(this.viewModel.PrintId);
           MessageBox.Show(this, "プリントID をコピーしました。\n任意の場所に貼り付けて使用してください。", Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Asterisk);
         }
-        catch {
-          string message = "プリントID のコピーに失敗しました。\n" +
-                           "お使いのパソコンでコピー操作を監視するソフトが動作していると、このメッセージが表示されることがあります。\n" +
-                           "該当するソフトを一旦終了するか、何度かコピー操作を試みてください。";
-          MessageBox.Show(this, message, Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-        }
+      }
+      catch {
+        string message = "プリントID のコピーに失敗しました。\n" +
+                         "お使いのパソコンでコピー操作を監視するソフトが動作していると、このメッセージが表示されることがあります。\n" +
+                         "該当するソフトを一旦終了するか、何度かコピー操作を試みてください。";
+        MessageBox.Show(this, message, Properties.Resources.APPLICATION_NAME, MessageBoxButton.OK, MessageBoxImage.Exclamation);
       }
     }
 
