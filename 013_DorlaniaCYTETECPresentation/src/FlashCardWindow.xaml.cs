@@ -1206,33 +1206,6 @@ namespace Dorlania.CYTETEC.Presentation
             this.BaseWordList = new string[this.wordList_count, 8];
         }
 
-        /// <summary>
-        /// 設定のカードタイプ
-        /// </summary>
-        /// <returns></returns>
-        private int CardCycle()
-        {
-            // Cards are used in order: card2 counts only together with card1, and card3 only with
-            // both. This gives 3, 2, 1 or 0 cards per word.
-            if (this.card1 == true && this.card2 == true && this.card3 == true)
-            {
-                return 3;
-            }
-            else if (this.card1 == true && this.card2 == true)
-            {
-                return 2;
-            }
-            else if (this.card1 == true)
-            {
-                return 1;
-            }
-            else if (this.card1 == false || this.card2 == false || this.card3 == false)
-            {
-                return 0;
-            }
-            return 0;
-        }
-
         /// <summary> 
         /// 単語フラッシュカードのXmlのList作成
         /// </summary>
