@@ -452,7 +452,7 @@ namespace Dorlania.CYTETEC.Presentation
             }
             else
             {
-                e.Cancel = !isError;
+                e.Cancel = false;
             }
 
         }
